@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TouchAndSkipToScene : MonoBehaviour
+{
+    public void SkipToIntro()
+    {
+        Application.LoadLevel("Logo");
+    }
+
+}
