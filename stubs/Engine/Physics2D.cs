@@ -1,0 +1,161 @@
+// Stand-in for the game engine (Unity): plain 2D physics. Bodies keep what they are given and move
+// nothing; colliders answer overlap and point queries. Trigger and collision messages are sent by
+// the host, as the physics engine would.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum ForceMode2D
+	{
+		Force = 0,
+		Impulse = 1
+	}
+
+	public class Rigidbody2D : Component
+	{
+		public Vector2 velocity;
+		public bool isKinematic;
+		public float gravityScale = 1f;
+		public float angularVelocity;
+		public float mass = 1f;
+		/// <summary>The forces and torques given, in order.</summary>
+		public readonly List<Vector2> forces = new List<Vector2>();
+		public readonly List<float> torques = new List<float>();
+
+		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
+		public void AddForce(Vector2 force, ForceMode2D mode) { forces.Add(force); }
+		public void AddTorque(float torque) { AddTorque(torque, ForceMode2D.Force); }
+		public void AddTorque(float torque, ForceMode2D mode) { torques.Add(torque); }
+	}
+
+	public class Collider2D : Behaviour
+	{
+		public bool isTrigger;
+		public Vector2 offset;
+
+		internal virtual Vector2 Extent { get { return Vector2.one; } }
+
+		internal Rect WorldRect
+		{
+			get
+			{
+				var s = transform.lossyScale;
+				var c = (Vector2)transform.position + new Vector2(offset.x * s.x, offset.y * s.y);
+				var e = Extent;
+				float w = System.Math.Abs(e.x * s.x), h = System.Math.Abs(e.y * s.y);
+				return new Rect(c.x - w / 2, c.y - h / 2, w, h);
+			}
+		}
+
+		internal bool Takes(int layerMask)
+		{
+			return !destroyed && enabled && gameObject.activeInHierarchy && (layerMask & (1 << gameObject.layer)) != 0;
+		}
+	}
+
+	public class BoxCollider2D : Collider2D
+	{
+		public Vector2 size = Vector2.one;
+
+		internal override Vector2 Extent { get { return size; } }
+	}
+
+	public class CircleCollider2D : Collider2D
+	{
+		public float radius = 0.5f;
+
+		internal override Vector2 Extent { get { return new Vector2(radius * 2, radius * 2); } }
+	}
+
+	public class Collision2D
+	{
+		public Collision2D(Collider2D collider)
+		{
+			this.collider = collider;
+		}
+
+		public Collider2D collider { get; private set; }
+		public GameObject gameObject { get { return collider.gameObject; } }
+		public Transform transform { get { return collider.transform; } }
+		public Rigidbody2D rigidbody { get { return collider.GetComponent<Rigidbody2D>(); } }
+	}
+
+	public struct RaycastHit2D
+	{
+		public Collider2D collider { get; internal set; }
+		public Transform transform { get { return collider == null ? null : collider.transform; } }
+		public Vector2 point { get; internal set; }
+
+		public static implicit operator bool(RaycastHit2D hit)
+		{
+			return hit.collider != null;
+		}
+	}
+
+	public static class Physics2D
+	{
+		public const int AllLayers = -1;
+
+		private static IEnumerable<Collider2D> Colliders(int layerMask)
+		{
+			foreach (var g in Scene.Snapshot())
+				foreach (var c in g.GetComponents<Collider2D>())
+					if (c.Takes(layerMask)) yield return c;
+		}
+
+		/// <summary>The first enabled collider on an active object of the masked layers that the circle touches.</summary>
+		public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask = AllLayers)
+		{
+			foreach (var c in Colliders(layerMask))
+			{
+				var r = c.WorldRect;
+				float nx = Mathf.Clamp(point.x, r.xMin, r.xMax), ny = Mathf.Clamp(point.y, r.yMin, r.yMax);
+				float dx = point.x - nx, dy = point.y - ny;
+				if (dx * dx + dy * dy <= radius * radius) return c;
+			}
+			return null;
+		}
+
+		/// <summary>With a zero direction, the collider under the point.</summary>
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = AllLayers)
+		{
+			Collider2D best = null;
+			float bestT = float.PositiveInfinity;
+			var dir = direction.normalized;
+			foreach (var c in Colliders(layerMask))
+			{
+				var r = c.WorldRect;
+				if (direction == Vector2.zero)
+				{
+					if (origin.x >= r.xMin && origin.x <= r.xMax && origin.y >= r.yMin && origin.y <= r.yMax)
+						return new RaycastHit2D { collider = c, point = origin };
+					continue;
+				}
+				float t = RayBox(origin, dir, r);
+				if (t >= 0 && t <= distance && t < bestT) { bestT = t; best = c; }
+			}
+			return best == null ? new RaycastHit2D() : new RaycastHit2D { collider = best, point = origin + dir * bestT };
+		}
+
+		private static float RayBox(Vector2 o, Vector2 d, Rect r)
+		{
+			float tmin = 0, tmax = float.PositiveInfinity;
+			for (int axis = 0; axis < 2; axis++)
+			{
+				float oo = axis == 0 ? o.x : o.y, dd = axis == 0 ? d.x : d.y;
+				float lo = axis == 0 ? r.xMin : r.yMin, hi = axis == 0 ? r.xMax : r.yMax;
+				if (System.Math.Abs(dd) < 1e-9f)
+				{
+					if (oo < lo || oo > hi) return -1;
+					continue;
+				}
+				float t1 = (lo - oo) / dd, t2 = (hi - oo) / dd;
+				if (t1 > t2) { var tmp = t1; t1 = t2; t2 = tmp; }
+				tmin = System.Math.Max(tmin, t1);
+				tmax = System.Math.Min(tmax, t2);
+				if (tmin > tmax) return -1;
+			}
+			return tmin;
+		}
+	}
+}

@@ -1,0 +1,425 @@
+// Stand-in for the game engine (Unity): time, input, saved prefs, the application, logging, the
+// screen, resources and web requests.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		private static double now;
+		private static float scale = 1f;
+		internal static float delta;
+
+		public static float timeScale
+		{
+			get { return scale; }
+			set { scale = Math.Max(0f, value); }
+		}
+
+		public static float deltaTime { get { return delta; } }
+		public static float smoothDeltaTime { get { return delta; } }
+		public static float fixedDeltaTime { get { return EngineHost.FrameTime * scale; } set { } }
+		public static float unscaledDeltaTime { get { return EngineHost.FrameTime; } }
+		public static float time { get { return (float)Time.timeAsDouble; } }
+		public static double timeAsDouble { get { return now; } }
+		public static int frameCount { get; private set; }
+		public static float realtimeSinceStartup { get; private set; }
+
+		internal static void Advance()
+		{
+			delta = EngineHost.FrameTime * scale;
+			now += delta;
+			frameCount++;
+			realtimeSinceStartup += EngineHost.FrameTime;
+		}
+
+		internal static void Reset()
+		{
+			now = 0;
+			scale = 1f;
+			delta = 0;
+			frameCount = 0;
+			realtimeSinceStartup = 0;
+		}
+	}
+
+	public enum TouchPhase
+	{
+		Began = 0,
+		Moved = 1,
+		Stationary = 2,
+		Ended = 3,
+		Canceled = 4
+	}
+
+	public struct Touch
+	{
+		public Vector2 position { get; set; }
+		public TouchPhase phase { get; set; }
+		public int fingerId { get; set; }
+	}
+
+	public static class Input
+	{
+		private class State
+		{
+			public bool held, down, up;
+			public float value;
+			public bool releaseNext, axisOnce;
+		}
+
+		private static readonly Dictionary<string, State> states = new Dictionary<string, State>();
+		private static readonly List<Action> queued = new List<Action>();
+		private static Vector2? click;
+		private static bool clickDown;
+
+		public static Vector3 mousePosition { get; private set; }
+
+		internal static void Reset()
+		{
+			states.Clear();
+			queued.Clear();
+			click = null;
+			clickDown = false;
+			mousePosition = Vector3.zero;
+		}
+
+		private static State Get(string name)
+		{
+			State s;
+			if (!states.TryGetValue(name, out s)) states[name] = s = new State();
+			return s;
+		}
+
+		internal static void Queue(string name, bool press, bool once)
+		{
+			queued.Add(() =>
+			{
+				var s = Get(name);
+				if (press)
+				{
+					s.down = !s.held;
+					s.held = true;
+					s.value = 1f;
+					s.releaseNext = once;
+				}
+				else if (s.held)
+				{
+					s.held = false;
+					s.up = true;
+					s.value = 0f;
+				}
+			});
+		}
+
+		internal static void QueueAxis(string axis, float value, bool once)
+		{
+			queued.Add(() =>
+			{
+				var s = Get("button:" + axis);
+				if (value != 0f)
+				{
+					s.down = !s.held;
+					s.held = true;
+				}
+				else if (s.held)
+				{
+					s.held = false;
+					s.up = true;
+				}
+				s.value = value;
+				s.releaseNext = once;
+			});
+		}
+
+		internal static void QueueClick(Vector2 point)
+		{
+			queued.Add(() =>
+			{
+				click = point;
+				clickDown = true;
+				mousePosition = new Vector3(point.x, point.y, 0);
+			});
+		}
+
+		internal static void BeginFrame()
+		{
+			var now = queued.ToArray();
+			queued.Clear();
+			foreach (var a in now) a();
+		}
+
+		internal static void EndFrame()
+		{
+			foreach (var pair in states)
+			{
+				var s = pair.Value;
+				s.down = false;
+				s.up = false;
+				if (s.releaseNext)
+				{
+					s.releaseNext = false;
+					var name = pair.Key;
+					queued.Add(() =>
+					{
+						if (!s.held) { s.value = 0f; return; }
+						s.held = false;
+						s.up = true;
+						s.value = 0f;
+					});
+				}
+			}
+			click = null;
+			clickDown = false;
+		}
+
+		internal static Vector2? ClickThisFrame { get { return click; } }
+
+		private static State Key(KeyCode key)
+		{
+			return Get(key.ToString());
+		}
+
+		public static bool GetKey(KeyCode key) { return Key(key).held; }
+		public static bool GetKeyDown(KeyCode key) { return Key(key).down; }
+		public static bool GetKeyUp(KeyCode key) { return Key(key).up; }
+		public static bool GetButton(string name) { return Get("button:" + name).held; }
+		public static bool GetButtonDown(string name) { return Get("button:" + name).down; }
+		public static bool GetButtonUp(string name) { return Get("button:" + name).up; }
+		public static float GetAxis(string name) { return Get("button:" + name).value; }
+		public static float GetAxisRaw(string name) { return Math.Sign(Get("button:" + name).value); }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && clickDown; }
+		public static bool GetMouseButton(int button) { return button == 0 && clickDown; }
+		public static bool GetMouseButtonUp(int button) { return false; }
+
+		public static bool anyKey
+		{
+			get { return states.Values.Any(s => s.held) || clickDown; }
+		}
+
+		public static bool anyKeyDown
+		{
+			get { return states.Values.Any(s => s.down) || clickDown; }
+		}
+
+		public static int touchCount { get { return click.HasValue ? 1 : 0; } }
+
+		public static Touch[] touches
+		{
+			get { return click.HasValue ? new[] { GetTouch(0) } : new Touch[0]; }
+		}
+
+		public static Touch GetTouch(int index)
+		{
+			if (!click.HasValue || index != 0) throw new ArgumentException("Index out of bounds.");
+			return new Touch { position = click.Value, phase = TouchPhase.Began };
+		}
+	}
+
+	/// <summary>Saved preferences, kept in memory. Missing keys read 0, 0f or "", or the default given.</summary>
+	public static class PlayerPrefs
+	{
+		private static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+
+		public static void SetInt(string key, int value) { values[key] = value; }
+		public static void SetFloat(string key, float value) { values[key] = value; }
+		public static void SetString(string key, string value) { values[key] = value ?? string.Empty; }
+
+		public static int GetInt(string key, int defaultValue = 0)
+		{
+			object v;
+			return values.TryGetValue(key, out v) && v is int i ? i : defaultValue;
+		}
+
+		public static float GetFloat(string key, float defaultValue = 0f)
+		{
+			object v;
+			return values.TryGetValue(key, out v) && v is float f ? f : defaultValue;
+		}
+
+		public static string GetString(string key, string defaultValue = "")
+		{
+			object v;
+			return values.TryGetValue(key, out v) && v is string s ? s : defaultValue;
+		}
+
+		public static bool HasKey(string key) { return values.ContainsKey(key); }
+		public static void DeleteKey(string key) { values.Remove(key); }
+		public static void DeleteAll() { values.Clear(); }
+		public static void Save() { }
+	}
+
+	public enum NetworkReachability
+	{
+		NotReachable = 0,
+		ReachableViaCarrierDataNetwork = 1,
+		ReachableViaLocalAreaNetwork = 2
+	}
+
+	public enum RuntimePlatform
+	{
+		OSXEditor = 0,
+		WindowsEditor = 7,
+		Android = 11,
+		LinuxPlayer = 13
+	}
+
+	public static class Application
+	{
+		public static int targetFrameRate { get; set; }
+		public static string loadedLevelName { get; set; } = string.Empty;
+		public static int loadedLevel { get; set; }
+		/// <summary>Set by the host; NotReachable unless it says otherwise.</summary>
+		public static NetworkReachability internetReachability { get; set; }
+		public static bool isEditor { get { return false; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+
+		internal static void Reset()
+		{
+			targetFrameRate = 0;
+			loadedLevelName = string.Empty;
+			loadedLevel = 0;
+			internetReachability = NetworkReachability.NotReachable;
+		}
+
+		public static void LoadLevel(string name)
+		{
+			EngineHost.ScenesAsked.Add(name);
+			loadedLevelName = name;
+		}
+
+		public static void LoadLevel(int index)
+		{
+			EngineHost.ScenesAsked.Add(index.ToString());
+			loadedLevel = index;
+		}
+
+		public static void Quit()
+		{
+			EngineHost.QuitAsked = true;
+		}
+
+		public static void OpenURL(string url)
+		{
+			EngineHost.UrlsOpened.Add(url);
+		}
+	}
+
+	public enum LogType
+	{
+		Error = 0,
+		Assert = 1,
+		Warning = 2,
+		Log = 3,
+		Exception = 4
+	}
+
+	public static class Debug
+	{
+		private static void Write(string kind, object message)
+		{
+			var line = kind + (message == null ? "Null" : message.ToString());
+			EngineHost.Logs.Add(line);
+			if (EngineHost.Echo) Console.WriteLine(line);
+		}
+
+		public static void Log(object message) { Write(string.Empty, message); }
+		public static void Log(object message, Object context) { Write(string.Empty, message); }
+		public static void LogWarning(object message) { Write("Warning: ", message); }
+		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
+		public static void LogError(object message) { Write("Error: ", message); }
+		public static void LogError(object message, Object context) { Write("Error: ", message); }
+		public static void LogException(Exception exception) { Write("Exception: ", exception); }
+		public static void LogException(Exception exception, Object context) { Write("Exception: ", exception); }
+		public static void DrawLine(Vector3 start, Vector3 end) { }
+		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+		public static void Break() { }
+	}
+
+	public static class Screen
+	{
+		public static int width = 800;
+		public static int height = 480;
+		public static float dpi { get { return 160f; } }
+	}
+
+	public class TextAsset : Object
+	{
+		public TextAsset(string text)
+		{
+			this.text = text;
+		}
+
+		public string text { get; private set; }
+		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
+		public override string ToString() { return text; }
+	}
+
+	public static class Resources
+	{
+		/// <summary>The Resources folder: the one copied beside the program unless the host points elsewhere.</summary>
+		public static string Root = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+		public static Object Load(string path)
+		{
+			return Load(path, typeof(Object));
+		}
+
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (!systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
+			var full = Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar));
+			var dir = Path.GetDirectoryName(full);
+			if (!Directory.Exists(dir)) return null;
+			var file = Directory.GetFiles(dir, Path.GetFileName(full) + ".*").OrderBy(f => f).FirstOrDefault();
+			if (file == null && File.Exists(full)) file = full;
+			if (file == null) return null;
+			return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) };
+		}
+
+		public static T Load<T>(string path) where T : Object
+		{
+			return Load(path, typeof(T)) as T;
+		}
+	}
+
+	/// <summary>A web request: a real HTTP GET, started at once.</summary>
+	public class WWW : IDisposable
+	{
+		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		private readonly Task<byte[]> task;
+
+		public WWW(string url)
+		{
+			this.url = url;
+			task = Task.Run(() => client.GetByteArrayAsync(url));
+		}
+
+		public string url { get; private set; }
+		public bool isDone { get { return task.IsCompleted; } }
+
+		public string error
+		{
+			get { return task.IsFaulted ? task.Exception.GetBaseException().Message : null; }
+		}
+
+		public byte[] bytes
+		{
+			get { return task.Status == TaskStatus.RanToCompletion ? task.Result : new byte[0]; }
+		}
+
+		public string text
+		{
+			get { return System.Text.Encoding.UTF8.GetString(bytes); }
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+}

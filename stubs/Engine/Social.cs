@@ -1,0 +1,34 @@
+// Stand-in for the game engine (Unity): the social API records the UIs it was asked to show.
+using System.Collections.Generic;
+
+namespace UnityEngine.SocialPlatforms
+{
+	public interface ISocialPlatform
+	{
+	}
+}
+
+namespace UnityEngine.SceneManagement
+{
+	public static class SceneManager
+	{
+		public static void LoadScene(string sceneName)
+		{
+			Application.LoadLevel(sceneName);
+		}
+	}
+}
+
+namespace UnityEngine
+{
+	public static class Social
+	{
+		/// <summary>The UIs shown, in order: "Leaderboard" or "Achievements".</summary>
+		public static readonly List<string> Shown = new List<string>();
+
+		public static void ShowLeaderboardUI() { Shown.Add("Leaderboard"); }
+		public static void ShowAchievementsUI() { Shown.Add("Achievements"); }
+
+		internal static void Reset() { Shown.Clear(); }
+	}
+}
