@@ -501,6 +501,11 @@ public class SuperHelmetsGameManager : MonoBehaviour
 				}
 			}
 			finalScoreGO.SetActive (true);
+			finalScore.text = puntos.ToString ();
+			if (puntos > PlayerPrefs.GetInt ("HiScore")) {
+				PlayerPrefs.SetInt ("HiScore", puntos);
+				newHiScore.SetActive (true);
+			}
 			Pause ();
 			// Story runs do not add to the saved-workers total here. LoadBossLevel adds them
 			// instead.

@@ -79,7 +79,7 @@ public class audioFiles : MonoBehaviour {
 
 	public void PlayCash()
 	{
-		runnerSource.PlayOneShot(thankYouClip,1f);
+		runnerSource.PlayOneShot(cash,1f);
 	}
 
 	/// <summary>
