@@ -82,7 +82,7 @@ namespace GameDataEditor
 		public bool Unlocked
 		{
 			get { 
-				return true; 
+				return _Unlocked;  
 			}	
 
 			set { 
