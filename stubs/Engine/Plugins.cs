@@ -5,6 +5,15 @@ namespace UnityEngine
 	{
 		internal static void Reset()
 		{
+			GameDataEditor.GDEDataManager.Reset();
+			global::Language.Reset();
+			GooglePlayConnection.Reset();
+			GooglePlayManager.Reset();
+			AndroidGoogleAnalytics.Reset();
+			GoogleCloudMessageService.Reset();
+			AndroidNativeSettings.Reset();
+			OneSignal.Reset();
+			AndroidMessage.Reset();
 		}
 	}
 }
