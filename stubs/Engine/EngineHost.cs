@@ -47,6 +47,13 @@ namespace UnityEngine
 			Plugins.Reset();
 		}
 
+		/// <summary>Loads another scene: every object goes but those kept with DontDestroyOnLoad; prefs and time stay.</summary>
+		public static void LoadScene(string name)
+		{
+			Scene.Unload();
+			Application.loadedLevelName = name;
+		}
+
 		/// <summary>Takes an object out of the scene so it acts as a prefab: it gets no messages, and Instantiate copies it.</summary>
 		public static GameObject MakePrefab(GameObject go)
 		{

@@ -77,6 +77,8 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object target)
 		{
+			var go = target as GameObject ?? (target as Component)?.gameObject;
+			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
@@ -92,6 +94,11 @@ namespace UnityEngine
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			return Cloner.Clone(original, position, rotation);
+		}
+
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return Scene.Snapshot().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 		}
 
 		public static T FindObjectOfType<T>() where T : Object
@@ -110,6 +117,7 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool isAsset;
+		internal bool keepOnLoad;
 		private bool _activeSelf = true;
 		private Transform _transform;
 

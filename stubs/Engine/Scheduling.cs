@@ -168,6 +168,14 @@ namespace UnityEngine
 			doomed.Clear();
 		}
 
+		/// <summary>Destroys every object but those kept on load, as loading another scene does.</summary>
+		internal static void Unload()
+		{
+			foreach (var g in Snapshot())
+				if (!g.destroyed && g.transform.parent == null && !g.keepOnLoad) DestroyNow(g);
+			doomed.RemoveAll(d => d.obj.destroyed);
+		}
+
 		internal static GameObject[] Snapshot()
 		{
 			return objects.Where(g => !g.destroyed && !g.isAsset).ToArray();
