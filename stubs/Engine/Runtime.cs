@@ -70,7 +70,7 @@ namespace UnityEngine
 		{
 			public bool held, down, up;
 			public float value;
-			public bool releaseNext, axisOnce;
+			public bool releaseNext;
 		}
 
 		private static readonly Dictionary<string, State> states = new Dictionary<string, State>();
