@@ -39,7 +39,10 @@ namespace GameDataEditor
 					        using (var decryptor = symmetricKey.CreateDecryptor (keyBytes, IV)) {
 						        using (var memoryStream = new MemoryStream (cipherTextBytes)) {
 							        using (var cryptoStream = new CryptoStream (memoryStream, decryptor, CryptoStreamMode.Read)) {
-								        int decryptedByteCount = cryptoStream.Read (plainTextBytes, 0, plainTextBytes.Length);
+								        // Read may return before the last block; reading on to the end decrypts it and checks the padding.
+								        int decryptedByteCount = 0, read;
+								        while ((read = cryptoStream.Read (plainTextBytes, decryptedByteCount, plainTextBytes.Length - decryptedByteCount)) > 0)
+									        decryptedByteCount += read;
 								        // Only the bytes actually read are decoded, so the unused
 								        // tail of the buffer is never included.
 								        result = Encoding.UTF8.GetString (plainTextBytes, 0, decryptedByteCount);
