@@ -74,7 +74,7 @@ namespace UnityEngine
 		{
 			double end = Time.timeAsDouble + seconds - 1e-6;
 			int guard = 0;
-			while (Time.timeAsDouble < end && guard++ < 1000000) Frame();
+			while (Time.timeAsDouble < end && guard++ < 20000) Frame();
 		}
 
 		private static void Frame()

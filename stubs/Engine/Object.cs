@@ -14,7 +14,7 @@ namespace UnityEngine
 		internal bool destroyed;
 		internal bool pendingDestroy;
 
-		public string name
+		public virtual string name
 		{
 			get { return _name; }
 			set { _name = value ?? string.Empty; }
@@ -403,7 +403,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return _gameObject == null ? null : _gameObject.transform; } }
 
-		public new string name
+		public override string name
 		{
 			get { return _gameObject == null ? base.name : _gameObject.name; }
 			set { if (_gameObject != null) _gameObject.name = value; else base.name = value; }
