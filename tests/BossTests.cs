@@ -43,7 +43,7 @@ public class BossTests : EngineTest
 	// Job 24: boss battle
 
 	[Fact]
-	public void The_Sphinx_attacks_after_its_entrance_and_loses_health_only_while_vulnerable()
+	public void TheSphinxAttacksAfterItsEntranceAndLosesHealthOnlyWhileVulnerable()
 	{
 		var l = Level();
 		var s = Sphinx(l, 1);
@@ -72,7 +72,7 @@ public class BossTests : EngineTest
 	[InlineData(1, 7, 0, 0)]
 	[InlineData(3, 8, 1, 2)]
 	[InlineData(5, 9, 2, 4)]
-	public void Attacks_and_combo_lengths_grow_with_difficulty(int difficulty, int lastAttack, int minCombo, int maxCombo)
+	public void AttacksAndComboLengthsGrowWithDifficulty(int difficulty, int lastAttack, int minCombo, int maxCombo)
 	{
 		var s = Sphinx(Level(), difficulty);
 		Step(1);
@@ -90,7 +90,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void A_combo_readies_each_follow_up_with_a_new_combo_until_none_remain_and_idling_resets_it()
+	public void AComboReadiesEachFollowUpWithANewComboUntilNoneRemainAndIdlingResetsIt()
 	{
 		var s = Sphinx(Level(), 4);
 		var anim = s.animatorEsfinge;
@@ -116,7 +116,7 @@ public class BossTests : EngineTest
 	[Theory]
 	[InlineData(1, "PrepareSpitVessel")]
 	[InlineData(5, "PrepareDieForever")]
-	public void The_last_hit_ends_the_fight_with_a_vessel_or_for_good(int difficulty, string end)
+	public void TheLastHitEndsTheFightWithAVesselOrForGood(int difficulty, string end)
 	{
 		var l = Level();
 		var s = Sphinx(l, difficulty);
@@ -144,7 +144,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void When_the_runner_dies_the_Sphinx_laughs_from_idle_the_world_looks_destroyed_and_the_game_ends()
+	public void WhenTheRunnerDiesTheSphinxLaughsFromIdleTheWorldLooksDestroyedAndTheGameEnds()
 	{
 		var l = Level();
 		var s = Sphinx(l, 2);
@@ -162,7 +162,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void Boss_segments_count_toward_the_wave_and_the_arena_stays_empty_while_the_Sphinx_fights()
+	public void BossSegmentsCountTowardTheWaveAndTheArenaStaysEmptyWhileTheSphinxFights()
 	{
 		var l = Level();
 		var s = Sphinx(l, 1);
@@ -189,7 +189,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void The_attack_trigger_starts_a_fight_only_once_the_wave_is_complete()
+	public void TheAttackTriggerStartsAFightOnlyOnceTheWaveIsComplete()
 	{
 		var l = Level();
 		var s = Sphinx(l, 1);
@@ -211,7 +211,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void X_throws_a_hammer_while_any_are_left()
+	public void XThrowsAHammerWhileAnyAreLeft()
 	{
 		var l = Level();
 		var battle = l.runner.gameObject.AddComponent<runner_bossBattle>();
@@ -238,7 +238,7 @@ public class BossTests : EngineTest
 	[Theory]
 	[InlineData(true)]
 	[InlineData(false)]
-	public void A_thrown_hammer_breaks_on_the_Sphinx_and_hurts_it_only_while_vulnerable(bool vulnerable)
+	public void AThrownHammerBreaksOnTheSphinxAndHurtsItOnlyWhileVulnerable(bool vulnerable)
 	{
 		var l = Level();
 		var s = Sphinx(l, 1);
@@ -262,7 +262,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void The_vessel_cutscene_plays_the_boss_world_stage_and_saves_the_next_level()
+	public void TheVesselCutscenePlaysTheBossWorldStageAndSavesTheNextLevel()
 	{
 		var l = Level();
 		l.audio.gameObject.AddComponent<AudioSource>();
@@ -285,7 +285,7 @@ public class BossTests : EngineTest
 	// Job 25: Story transitions
 
 	[Fact]
-	public void Reaching_the_story_distance_starts_the_boss_transition_and_the_boss_level_banks_the_saved_workers()
+	public void ReachingTheStoryDistanceStartsTheBossTransitionAndTheBossLevelBanksTheSavedWorkers()
 	{
 		PlayerPrefs.SetInt("Saved", 10);
 		var l = Level();
@@ -313,7 +313,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void The_transition_lifts_the_runner_over_everything_and_gives_control_back_after()
+	public void TheTransitionLiftsTheRunnerOverEverythingAndGivesControlBackAfter()
 	{
 		var l = Level();
 		var t = new GameObject("Transitions").AddComponent<Helper_Transiciones>();
@@ -333,7 +333,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void The_teleport_destroys_everything_the_level_created()
+	public void TheTeleportDestroysEverythingTheLevelCreated()
 	{
 		var l = Level();
 		Step(1);
@@ -347,7 +347,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void The_Arcade_hint_shows_on_the_first_three_runs_only()
+	public void TheArcadeHintShowsOnTheFirstThreeRunsOnly()
 	{
 		var after = new RuntimeAnimatorController();
 		for (int run = 1; run <= 4; run++)
@@ -370,7 +370,7 @@ public class BossTests : EngineTest
 	[Theory]
 	[InlineData("Human Resources", true)]
 	[InlineData("Make it Rain", false)]
-	public void The_intro_title_switches_the_HUD_on_with_the_boost_bar_only_for_Human_Resources(string skill, bool bar)
+	public void TheIntroTitleSwitchesTheHUDOnWithTheBoostBarOnlyForHumanResources(string skill, bool bar)
 	{
 		PlayerPrefs.SetString("The Hero_SkillOnUse", skill);
 		var l = Level();
@@ -402,7 +402,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void A_fallen_tutorial_runner_comes_back_at_the_last_checkpoint()
+	public void AFallenTutorialRunnerComesBackAtTheLastCheckpoint()
 	{
 		var l = Tutorial(out var helper);
 		var point = Spawn("Checkpoint", "Checkpoint");
@@ -427,7 +427,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void Tutorial_triggers_count_energy_and_a_well_done_trigger_praises_starts_generation_and_refills_energy()
+	public void TutorialTriggersCountEnergyAndAWellDoneTriggerPraisesStartsGenerationAndRefillsEnergy()
 	{
 		var l = Tutorial(out var helper);
 		Touch(l, Spawn("Energy", "EnergyDrink"));
@@ -451,7 +451,7 @@ public class BossTests : EngineTest
 	}
 
 	[Fact]
-	public void Tutorial_signs_show_their_text_with_one_appear_and_the_last_one_returns_to_the_menu()
+	public void TutorialSignsShowTheirTextWithOneAppearAndTheLastOneReturnsToTheMenu()
 	{
 		var l = Tutorial(out _);
 		PlayerPrefs.SetFloat("MusicVolume", 0.5f);

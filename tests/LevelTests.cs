@@ -54,7 +54,7 @@ public class LevelTests : EngineTest
 	// Job 20: level generation
 
 	[Fact]
-	public void Blocks_of_the_stage_world_are_placed_as_the_camera_nears_the_next_slot()
+	public void BlocksOfTheStageWorldArePlacedAsTheCameraNearsTheNextSlot()
 	{
 		var l = Level("VR");
 		var g = l.generator;
@@ -73,7 +73,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void Disabled_generation_places_nothing_and_enabling_starts_again_at_the_first_slot()
+	public void DisabledGenerationPlacesNothingAndEnablingStartsAgainAtTheFirstSlot()
 	{
 		var l = Level();
 		Step(35);
@@ -87,7 +87,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void BlockGen_spawns_at_its_spot_at_the_pace_of_the_runner_until_the_runner_dies()
+	public void BlockGenSpawnsAtItsSpotAtThePaceOfTheRunnerUntilTheRunnerDies()
 	{
 		var l = Level();
 		var gen = new GameObject("BlockGen").AddComponent<BlockGen>();
@@ -124,7 +124,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void Power_up_spots_give_energy_more_often_with_the_hero_energy_spawn_level()
+	public void PowerUpSpotsGiveEnergyMoreOftenWithTheHeroEnergySpawnLevel()
 	{
 		int plain = EnergiesFrom600Spots(0), upgraded = EnergiesFrom600Spots(5);
 		Assert.True(plain > 0);
@@ -132,7 +132,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void MummyRandomizer_leaves_one_mummy_of_either_kind_in_its_place()
+	public void MummyRandomizerLeavesOneMummyOfEitherKindInItsPlace()
 	{
 		GameObject walker = Prefab("Mummy"), blind = Prefab("BlindMummy");
 		for (int i = 0; i < 20; i++)
@@ -152,7 +152,7 @@ public class LevelTests : EngineTest
 	// Job 21: world and crowd
 
 	[Fact]
-	public void A_worker_waits_for_the_runner_then_runs_in_the_world_look_hops_obstacles_and_teleports_when_saved()
+	public void AWorkerWaitsForTheRunnerThenRunsInTheWorldLookHopsObstaclesAndTeleportsWhenSaved()
 	{
 		var l = Level("Egipto");
 		Step(1);
@@ -177,7 +177,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void Nyan_runs_left_until_it_teleports_away()
+	public void NyanRunsLeftUntilItTeleportsAway()
 	{
 		var go = new GameObject("Nyan");
 		go.AddComponent<BoxCollider2D>();
@@ -194,7 +194,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void A_bird_idles_once_settled_and_flies_up_once_scared()
+	public void ABirdIdlesOnceSettledAndFliesUpOnceScared()
 	{
 		var go = new GameObject("Bird");
 		var anim = go.AddComponent<Animator>();
@@ -215,7 +215,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void Parallax_layers_scroll_with_the_rounded_runner_speed_loop_at_their_link_and_stop_when_the_runner_dies()
+	public void ParallaxLayersScrollWithTheRoundedRunnerSpeedLoopAtTheirLinkAndStopWhenTheRunnerDies()
 	{
 		var l = Level();
 		var layer = l.parallax.capa1.transform;
@@ -236,7 +236,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void The_parallax_shows_the_stage_world_and_keeps_its_destroyed_look()
+	public void TheParallaxShowsTheStageWorldAndKeepsItsDestroyedLook()
 	{
 		var l = Level("VR");
 		Step(1);
@@ -250,7 +250,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void The_camera_scrolls_at_the_runner_speed_with_the_fisheye_on_the_runner_and_halts_while_the_runner_ignores_everything()
+	public void TheCameraScrollsAtTheRunnerSpeedWithTheFisheyeOnTheRunnerAndHaltsWhileTheRunnerIgnoresEverything()
 	{
 		var l = Level();
 		var cam = l.camera.transform;
@@ -265,7 +265,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void The_main_holder_sticks_to_the_camera_except_while_the_world_swaps()
+	public void TheMainHolderSticksToTheCameraExceptWhileTheWorldSwaps()
 	{
 		var l = Level();
 		var holder = new GameObject("MainHolder").AddComponent<HelperMainHolder>().transform;
@@ -279,7 +279,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void A_head_label_stays_on_its_target_screen_point()
+	public void AHeadLabelStaysOnItsTargetScreenPoint()
 	{
 		var l = Level();
 		var label = new GameObject("Label").AddComponent<followHeadText>();
@@ -289,7 +289,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void A_tornado_orbits_its_pivot_at_its_speed_in_degrees_a_second()
+	public void ATornadoOrbitsItsPivotAtItsSpeedInDegreesASecond()
 	{
 		var tornado = new GameObject("Tornado").AddComponent<RotateTornado>().transform;
 		tornado.position = new Vector3(10, 0, 0);
@@ -301,7 +301,7 @@ public class LevelTests : EngineTest
 	// Job 22: Happy Land
 
 	[Fact]
-	public void A_shroom_swaps_to_Happy_Land_where_flat_ground_is_placed_from_the_first_slot_and_speed_decays()
+	public void AShroomSwapsToHappyLandWhereFlatGroundIsPlacedFromTheFirstSlotAndSpeedDecays()
 	{
 		var l = Level();
 		l.generator.mundoFelizSuelo = new[] { Prefab("HappyGround") };
@@ -331,7 +331,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void BackToTheCity_hides_the_mountains_and_returns_to_the_stage_world_and_its_blocks()
+	public void BackToTheCityHidesTheMountainsAndReturnsToTheStageWorldAndItsBlocks()
 	{
 		var l = Level("VR");
 		Step(20);
@@ -364,7 +364,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void Make_it_Rain_on_X_rains_then_counts_the_cooldown_down_to_an_empty_label()
+	public void MakeItRainOnXRainsThenCountsTheCooldownDownToAnEmptyLabel()
 	{
 		var s = WithSkill("Make it Rain", "MakeItRainLvl", 1).skills;
 		Press(KeyCode.X);
@@ -382,7 +382,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void Infinite_Energy_fills_energy_to_its_level_for_its_time_then_cools_down()
+	public void InfiniteEnergyFillsEnergyToItsLevelForItsTimeThenCoolsDown()
 	{
 		var l = WithSkill("Infinite Energy", "InfiniteEnergyLvl", 2);
 		l.runner.extraJumps = 0;
@@ -399,7 +399,7 @@ public class LevelTests : EngineTest
 	[InlineData(3, 1, 3, 2, 2, "25")]
 	[InlineData(1, 1, 2, 1, 2, "")]
 	[InlineData(1, 2, 3, 2, 3, "")]
-	public void Energy_is_Life_trades_energy_for_a_lost_life(int level, int lives, int energy, int livesAfter, int energyAfter, string cooldown)
+	public void EnergyIsLifeTradesEnergyForALostLife(int level, int lives, int energy, int livesAfter, int energyAfter, string cooldown)
 	{
 		var l = WithSkill("Energy Is Life", "EnergyIsLifeLvl", level);
 		l.runner.vidaPlayer = lives;
@@ -413,7 +413,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void A_full_boost_bar_multiplies_rescues_with_Human_Resources_until_the_runner_is_hit()
+	public void AFullBoostBarMultipliesRescuesWithHumanResourcesUntilTheRunnerIsHit()
 	{
 		var l = WithSkill("Human Resources", "HumanResourcesLvl", 2);
 		var s = l.skills;
@@ -440,7 +440,7 @@ public class LevelTests : EngineTest
 	[InlineData(0, true, 0)]
 	[InlineData(1, true, 2)]
 	[InlineData(3, true, 4)]
-	public void Each_rescue_counts_by_the_boost_and_the_Human_Resources_level(int level, bool boost, int saved)
+	public void EachRescueCountsByTheBoostAndTheHumanResourcesLevel(int level, bool boost, int saved)
 	{
 		PlayerPrefs.SetInt("The Hero_HumanResourcesLvl", level);
 		var l = Level();
@@ -454,7 +454,7 @@ public class LevelTests : EngineTest
 	[Theory]
 	[InlineData(0, 4.5f)]
 	[InlineData(3, 5.4f)]
-	public void The_Arcade_jump_takes_the_hero_jump_strength_from_the_data(int level, float strength)
+	public void TheArcadeJumpTakesTheHeroJumpStrengthFromTheData(int level, float strength)
 	{
 		PlayerPrefs.SetInt("The Hero_JumpStrengthLvl", level);
 		var l = Level();
@@ -484,7 +484,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void A_game_over_score_takes_its_place_in_the_world_and_difficulty_table_below_an_equal_score()
+	public void AGameOverScoreTakesItsPlaceInTheWorldAndDifficultyTableBelowAnEqualScore()
 	{
 		var b = GameOverBoard(800);
 		Assert.Equal("City - Easy", b.LeaderboardTitle.text);
@@ -496,7 +496,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void Infinite_shows_the_retro_table_and_a_score_below_all_opens_no_row()
+	public void InfiniteShowsTheRetroTableAndAScoreBelowAllOpensNoRow()
 	{
 		var b = GameOverBoard(0, "Infinite");
 		Assert.Equal("Helmets On Fire - Retro", b.LeaderboardTitle.text);
@@ -505,7 +505,7 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
-	public void SaveHiScores_stores_the_named_table_and_ResetHiScores_restores_the_original()
+	public void SaveHiScoresStoresTheNamedTableAndResetHiScoresRestoresTheOriginal()
 	{
 		var b = GameOverBoard(800);
 		b.rankNames[3].text = "Zoe";
