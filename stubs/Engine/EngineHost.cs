@@ -130,12 +130,8 @@ namespace UnityEngine
 		public static void Release(KeyCode key) { Input.Queue(key.ToString(), false, false); }
 		/// <summary>A virtual button such as "Jump": down on the next frame, up on the one after.</summary>
 		public static void PressButton(string button) { Input.Queue("button:" + button, true, true); }
-		public static void HoldButton(string button) { Input.Queue("button:" + button, true, false); }
-		public static void ReleaseButton(string button) { Input.Queue("button:" + button, false, false); }
 		/// <summary>An axis such as "Vertical" reads the value on the next frame only.</summary>
-		public static void PressAxis(string axis, float value) { Input.QueueAxis(axis, value, true); }
-		public static void HoldAxis(string axis, float value) { Input.QueueAxis(axis, value, false); }
-		public static void ReleaseAxis(string axis) { Input.QueueAxis(axis, 0f, false); }
+		public static void PressAxis(string axis, float value) { Input.QueueAxis(axis, value); }
 		/// <summary>Clicks (or taps) at a screen point, origin bottom left, on the next frame.</summary>
 		public static void Click(Vector2 screenPoint) { Input.QueueClick(screenPoint); }
 	}

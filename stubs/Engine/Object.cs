@@ -12,7 +12,6 @@ namespace UnityEngine
 	{
 		private string _name = string.Empty;
 		internal bool destroyed;
-		internal bool pendingDestroy;
 
 		public virtual string name
 		{
@@ -69,12 +68,6 @@ namespace UnityEngine
 			Scene.ScheduleDestroy(obj, t);
 		}
 
-		public static void DestroyImmediate(Object obj)
-		{
-			if (IsNull(obj)) return;
-			Scene.DestroyNow(obj);
-		}
-
 		public static void DontDestroyOnLoad(Object target)
 		{
 			var go = target as GameObject ?? (target as Component)?.gameObject;
@@ -91,25 +84,9 @@ namespace UnityEngine
 			return (T)Cloner.Clone(original, position, rotation);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Clone(original, position, rotation);
-		}
-
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
 			return Scene.Snapshot().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
-		}
-
-		public static T FindObjectOfType<T>() where T : Object
-		{
-			foreach (var go in Scene.Snapshot())
-			{
-				if (!go.activeInHierarchy) continue;
-				var c = go.GetComponent<T>();
-				if (c != null) return c;
-			}
-			return null;
 		}
 	}
 
@@ -126,14 +103,7 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 
-		public GameObject(string name, params Type[] components)
-		{
-			this.name = name;
-			_transform = new Transform();
-			Attach(_transform);
-			Scene.Register(this);
-			foreach (var t in components) AddComponent(t);
-		}
+		public GameObject(string name) : this(name, true) { }
 
 		internal GameObject(string name, bool register)
 		{
@@ -190,14 +160,9 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb && !mb.destroyed)
 				{
 					mb.Wake();
-					if (mb.enabled && g_activeCheck(mb)) mb.Call("OnEnable");
+					if (mb.enabled && activeInHierarchy && !mb.destroyed) mb.Call("OnEnable");
 				}
 			}
-		}
-
-		private static bool g_activeCheck(MonoBehaviour mb)
-		{
-			return mb.gameObject.activeInHierarchy && !mb.destroyed;
 		}
 
 		internal void Deactivated()
@@ -261,33 +226,14 @@ namespace UnityEngine
 			return components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
 		}
 
-		public T GetComponentInChildren<T>()
+		public T GetComponentInChildren<T>(bool includeInactive = false)
 		{
-			return GetComponentInChildren<T>(false);
+			return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive)
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
 		{
-			foreach (var g in Subtree())
-			{
-				if (!includeInactive && !g.activeInHierarchy) continue;
-				var c = g.GetComponent(typeof(T));
-				if (c != null) return (T)(object)c;
-			}
-			return default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return GetComponentsInChildren<T>(false);
-		}
-
-		public T[] GetComponentsInChildren<T>(bool includeInactive)
-		{
-			var list = new List<T>();
-			foreach (var g in Subtree())
-				if (includeInactive || g.activeInHierarchy) list.AddRange(g.GetComponents<T>());
-			return list.ToArray();
+			return Subtree().Where(g => includeInactive || g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray();
 		}
 
 		public T GetComponentInParent<T>()
@@ -300,68 +246,40 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void SendMessage(string methodName)
-		{
-			SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessage(string methodName, object value)
-		{
-			SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			SendMessage(methodName, null, options);
 		}
 
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
-			bool received = Deliver(methodName, value, value != null);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			Send(new[] { this }, methodName, value, options);
 		}
 
-		public void SendMessageUpwards(string methodName)
-		{
-			SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void SendMessageUpwards(string methodName, object value)
-		{
-			SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
+		/// <summary>Calls the method on this object and on every parent.</summary>
 		public void SendMessageUpwards(string methodName, SendMessageOptions options)
 		{
-			SendMessageUpwards(methodName, null, options);
+			var targets = new List<GameObject>();
+			for (var t = _transform; t != null; t = t.parent) targets.Add(t.gameObject);
+			Send(targets, methodName, null, options);
 		}
 
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+		private static void Send(IEnumerable<GameObject> targets, string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
-			for (var t = _transform; t != null; t = t.parent)
-				received |= t.gameObject.Deliver(methodName, value, value != null);
+			foreach (var g in targets) received |= g.Deliver(methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool received = false;
-			foreach (var g in Subtree()) received |= g.Deliver(methodName, value, value != null);
-			if (!received && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
-		private bool Deliver(string methodName, object value, bool hasValue)
+		private bool Deliver(string methodName, object value)
 		{
 			if (!activeInHierarchy) return false;
 			bool received = false;
 			foreach (var c in components.ToArray())
 			{
 				if (c.destroyed || !(c is MonoBehaviour mb)) continue;
-				if (Messages.Invoke(mb, methodName, value, hasValue, out _)) received = true;
+				if (Messages.Invoke(mb, methodName, value, out _)) received = true;
 			}
 			return received;
 		}
@@ -378,16 +296,6 @@ namespace UnityEngine
 			foreach (var g in Scene.Snapshot())
 				if (g.activeInHierarchy && g.tag == tag) return g;
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Scene.Snapshot().Where(g => g.activeInHierarchy && g.tag == tag).ToArray();
 		}
 	}
 
@@ -418,21 +326,12 @@ namespace UnityEngine
 		public bool CompareTag(string tag) { return _gameObject.CompareTag(tag); }
 		public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return _gameObject.GetComponentInChildren<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>() { return _gameObject.GetComponentsInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
+		public T GetComponentInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
+		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return _gameObject.GetComponentInParent<T>(); }
-		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { _gameObject.SendMessage(methodName, value); }
 		public void SendMessage(string methodName, SendMessageOptions options) { _gameObject.SendMessage(methodName, options); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessage(methodName, value, options); }
-		public void SendMessageUpwards(string methodName) { _gameObject.SendMessageUpwards(methodName); }
-		public void SendMessageUpwards(string methodName, object value) { _gameObject.SendMessageUpwards(methodName, value); }
+		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { _gameObject.SendMessage(methodName, value, options); }
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) { _gameObject.SendMessageUpwards(methodName, options); }
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) { _gameObject.SendMessageUpwards(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { _gameObject.BroadcastMessage(methodName, value, options); }
 	}
 
 	public class Behaviour : Component
@@ -475,13 +374,8 @@ namespace UnityEngine
 		internal object Call(string message)
 		{
 			object result;
-			Messages.Invoke(this, message, null, false, out result);
+			Messages.Invoke(this, message, null, out result);
 			return result;
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 
 		public void Invoke(string methodName, float time)
@@ -489,75 +383,22 @@ namespace UnityEngine
 			invokes.Add(new Scheduler.Invocation { method = methodName, due = Time.timeAsDouble + time, order = Scheduler.NextOrder() });
 		}
 
-		public void InvokeRepeating(string methodName, float time, float repeatRate)
-		{
-			invokes.Add(new Scheduler.Invocation { method = methodName, due = Time.timeAsDouble + time, repeat = repeatRate, order = Scheduler.NextOrder() });
-		}
-
-		public void CancelInvoke()
-		{
-			invokes.Clear();
-		}
-
-		public void CancelInvoke(string methodName)
-		{
-			invokes.RemoveAll(i => i.method == methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return invokes.Any(i => i.method == methodName);
-		}
-
 		public Coroutine StartCoroutine(IEnumerator routine)
-		{
-			return StartCoroutine(routine, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName)
-		{
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			object result;
-			Messages.Invoke(this, methodName, value, value != null, out result);
-			var routine = result as IEnumerator;
-			if (routine == null)
-			{
-				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-				return null;
-			}
-			return StartCoroutine(routine, methodName);
-		}
-
-		private Coroutine StartCoroutine(IEnumerator routine, string methodName)
 		{
 			if (gameObject == null || !gameObject.activeInHierarchy)
 			{
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine(this, routine, methodName);
+			var co = new Coroutine(this, routine);
 			coroutines.Add(co);
 			co.Advance();
 			return co;
 		}
 
+		/// <summary>A name stops only coroutines started by that name, as in the engine; the game starts none that way.</summary>
 		public void StopCoroutine(string methodName)
 		{
-			foreach (var co in coroutines.Where(c => c.methodName == methodName).ToArray()) co.Stop();
-		}
-
-		public void StopCoroutine(IEnumerator routine)
-		{
-			foreach (var co in coroutines.Where(c => c.routine == routine).ToArray()) co.Stop();
-		}
-
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null) routine.Stop();
 		}
 
 		public void StopAllCoroutines()
@@ -592,23 +433,14 @@ namespace UnityEngine
 			return found;
 		}
 
-		public static bool Invoke(MonoBehaviour target, string name, object value, bool hasValue, out object result)
+		public static bool Invoke(MonoBehaviour target, string name, object value, out object result)
 		{
 			result = null;
+			bool hasValue = value != null;
 			var methods = Find(target.GetType(), name);
-			MethodInfo chosen = null;
-			foreach (var m in methods)
-			{
-				var ps = m.GetParameters();
-				if (ps.Length == 1 && (!hasValue || ps[0].ParameterType.IsInstanceOfType(value) || (value == null && !ps[0].ParameterType.IsValueType)))
-				{
-					if (hasValue || chosen == null) chosen = m;
-				}
-				else if (ps.Length == 0 && (chosen == null || hasValue == false))
-				{
-					if (chosen == null || chosen.GetParameters().Length == 1 && !hasValue) chosen = m;
-				}
-			}
+			var none = methods.FirstOrDefault(m => m.GetParameters().Length == 0);
+			var one = methods.FirstOrDefault(m => m.GetParameters().Length == 1 && (!hasValue || m.GetParameters()[0].ParameterType.IsInstanceOfType(value)));
+			var chosen = hasValue ? one ?? none : none ?? one;
 			if (chosen == null) return false;
 			var args = chosen.GetParameters().Length == 1 ? new[] { hasValue ? value : DefaultOf(chosen.GetParameters()[0].ParameterType) } : new object[0];
 			try

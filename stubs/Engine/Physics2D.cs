@@ -5,27 +5,16 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D
-	{
-		Force = 0,
-		Impulse = 1
-	}
-
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
 		public bool isKinematic;
-		public float gravityScale = 1f;
-		public float angularVelocity;
-		public float mass = 1f;
 		/// <summary>The forces and torques given, in order.</summary>
 		public readonly List<Vector2> forces = new List<Vector2>();
 		public readonly List<float> torques = new List<float>();
 
-		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-		public void AddForce(Vector2 force, ForceMode2D mode) { forces.Add(force); }
-		public void AddTorque(float torque) { AddTorque(torque, ForceMode2D.Force); }
-		public void AddTorque(float torque, ForceMode2D mode) { torques.Add(torque); }
+		public void AddForce(Vector2 force) { forces.Add(force); }
+		public void AddTorque(float torque) { torques.Add(torque); }
 	}
 
 	public class Collider2D : Behaviour
@@ -60,13 +49,6 @@ namespace UnityEngine
 		internal override Vector2 Extent { get { return size; } }
 	}
 
-	public class CircleCollider2D : Collider2D
-	{
-		public float radius = 0.5f;
-
-		internal override Vector2 Extent { get { return new Vector2(radius * 2, radius * 2); } }
-	}
-
 	public class Collision2D
 	{
 		public Collision2D(Collider2D collider)
@@ -77,7 +59,6 @@ namespace UnityEngine
 		public Collider2D collider { get; private set; }
 		public GameObject gameObject { get { return collider.gameObject; } }
 		public Transform transform { get { return collider.transform; } }
-		public Rigidbody2D rigidbody { get { return collider.GetComponent<Rigidbody2D>(); } }
 	}
 
 	public struct RaycastHit2D

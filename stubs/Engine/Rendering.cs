@@ -8,9 +8,7 @@ namespace UnityEngine
 {
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
-		public Color backgroundColor = Color.black;
 
 		/// <summary>The first enabled camera on an active object tagged MainCamera.</summary>
 		public static Camera main
@@ -53,32 +51,16 @@ namespace UnityEngine
 		{
 			return ViewportToWorldPoint(new Vector3(p.x / Screen.width, p.y / Screen.height, p.z));
 		}
-
-		public Vector3 ScreenToViewportPoint(Vector3 p)
-		{
-			return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z);
-		}
 	}
 
 	public class Texture : Object
 	{
-		public int width = 1;
-		public int height = 1;
-	}
-
-	public class Texture2D : Texture
-	{
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-		}
 	}
 
 	/// <summary>A sprite; art is not here, so sprites are blank placeholders with a name.</summary>
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; set; } = new Texture2D(1, 1);
+		public Texture texture { get; set; } = new Texture();
 
 		public Sprite() { }
 
@@ -110,13 +92,6 @@ namespace UnityEngine
 		{
 			this.shader = shader;
 		}
-
-		public Material(Material source)
-		{
-			shader = source.shader;
-			color = source.color;
-			mainTexture = source.mainTexture;
-		}
 	}
 
 	public class Renderer : Component
@@ -124,18 +99,11 @@ namespace UnityEngine
 		private Material _material;
 		public bool enabled = true;
 		public int sortingOrder;
-		public string sortingLayerName = "Default";
 
 		public Material material
 		{
 			get { return _material ?? (_material = new Material(Shader.Find("Sprites/Default"))); }
 			set { _material = value; }
-		}
-
-		public Material sharedMaterial
-		{
-			get { return material; }
-			set { material = value; }
 		}
 
 		/// <summary>True while the object's position lies inside the main camera's view.</summary>
@@ -154,8 +122,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public bool flipX;
-		public bool flipY;
 
 		public Color color
 		{
@@ -164,17 +130,10 @@ namespace UnityEngine
 		}
 	}
 
-	public class MeshRenderer : Renderer
-	{
-	}
-
+	/// <summary>Emits nothing; the game only ever stops it.</summary>
 	public class ParticleSystem : Component
 	{
-		public bool isPlaying { get; private set; }
-		public bool isStopped { get { return !isPlaying; } }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
+		public void Stop() { }
 	}
 
 	public class RuntimeAnimatorController : Object
@@ -203,7 +162,6 @@ namespace UnityEngine
 
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public void SetFloat(string name, float value) { parameters[name] = value; }
 
 		public void SetTrigger(string name)
 		{
@@ -211,7 +169,6 @@ namespace UnityEngine
 			history.Add(name);
 		}
 
-		public void ResetTrigger(string name) { parameters[name] = false; }
 
 		public bool GetBool(string name)
 		{
@@ -223,12 +180,6 @@ namespace UnityEngine
 		{
 			object v;
 			return parameters.TryGetValue(name, out v) && v is int i ? i : 0;
-		}
-
-		public float GetFloat(string name)
-		{
-			object v;
-			return parameters.TryGetValue(name, out v) && v is float f ? f : 0f;
 		}
 
 		public void Play(string stateName) { Play(stateName, 0); }
@@ -272,9 +223,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool mute;
 		public bool loop;
-		public bool playOnAwake = true;
 		public float volume = 1f;
-		public float pitch = 1f;
 		public bool isPlaying { get; private set; }
 
 		public void Play()
@@ -295,7 +244,6 @@ namespace UnityEngine
 
 		public void Stop() { isPlaying = false; }
 		public void Pause() { isPlaying = false; }
-		public void UnPause() { isPlaying = clip != null; }
 
 		public AudioClip LastPlayed { get { return played.Count == 0 ? null : played[played.Count - 1].clip; } }
 	}
@@ -304,7 +252,5 @@ namespace UnityEngine
 	{
 		public static Color color { get; set; }
 		public static void DrawSphere(Vector3 center, float radius) { }
-		public static void DrawWireSphere(Vector3 center, float radius) { }
-		public static void DrawLine(Vector3 from, Vector3 to) { }
 	}
 }

@@ -23,19 +23,15 @@ namespace UnityEngine
 
 		public static float deltaTime { get { return delta; } }
 		public static float smoothDeltaTime { get { return delta; } }
-		public static float fixedDeltaTime { get { return EngineHost.FrameTime * scale; } set { } }
-		public static float unscaledDeltaTime { get { return EngineHost.FrameTime; } }
 		public static float time { get { return (float)Time.timeAsDouble; } }
 		public static double timeAsDouble { get { return now; } }
 		public static int frameCount { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
 
 		internal static void Advance()
 		{
 			delta = EngineHost.FrameTime * scale;
 			now += delta;
 			frameCount++;
-			realtimeSinceStartup += EngineHost.FrameTime;
 		}
 
 		internal static void Reset()
@@ -44,7 +40,6 @@ namespace UnityEngine
 			scale = 1f;
 			delta = 0;
 			frameCount = 0;
-			realtimeSinceStartup = 0;
 		}
 	}
 
@@ -61,7 +56,6 @@ namespace UnityEngine
 	{
 		public Vector2 position { get; set; }
 		public TouchPhase phase { get; set; }
-		public int fingerId { get; set; }
 	}
 
 	public static class Input
@@ -117,23 +111,15 @@ namespace UnityEngine
 			});
 		}
 
-		internal static void QueueAxis(string axis, float value, bool once)
+		internal static void QueueAxis(string axis, float value)
 		{
 			queued.Add(() =>
 			{
 				var s = Get("button:" + axis);
-				if (value != 0f)
-				{
-					s.down = !s.held;
-					s.held = true;
-				}
-				else if (s.held)
-				{
-					s.held = false;
-					s.up = true;
-				}
+				s.down = !s.held;
+				s.held = true;
 				s.value = value;
-				s.releaseNext = once;
+				s.releaseNext = true;
 			});
 		}
 
@@ -156,23 +142,18 @@ namespace UnityEngine
 
 		internal static void EndFrame()
 		{
-			foreach (var pair in states)
+			foreach (var s in states.Values)
 			{
-				var s = pair.Value;
 				s.down = false;
 				s.up = false;
-				if (s.releaseNext)
+				if (!s.releaseNext) continue;
+				s.releaseNext = false;
+				queued.Add(() =>
 				{
-					s.releaseNext = false;
-					var name = pair.Key;
-					queued.Add(() =>
-					{
-						if (!s.held) { s.value = 0f; return; }
-						s.held = false;
-						s.up = true;
-						s.value = 0f;
-					});
-				}
+					s.up = s.held;
+					s.held = false;
+					s.value = 0f;
+				});
 			}
 			click = null;
 			clickDown = false;
@@ -188,36 +169,20 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) { return Key(key).held; }
 		public static bool GetKeyDown(KeyCode key) { return Key(key).down; }
 		public static bool GetKeyUp(KeyCode key) { return Key(key).up; }
-		public static bool GetButton(string name) { return Get("button:" + name).held; }
 		public static bool GetButtonDown(string name) { return Get("button:" + name).down; }
-		public static bool GetButtonUp(string name) { return Get("button:" + name).up; }
 		public static float GetAxis(string name) { return Get("button:" + name).value; }
-		public static float GetAxisRaw(string name) { return Math.Sign(Get("button:" + name).value); }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && clickDown; }
-		public static bool GetMouseButton(int button) { return button == 0 && clickDown; }
-		public static bool GetMouseButtonUp(int button) { return false; }
 
 		public static bool anyKey
 		{
 			get { return states.Values.Any(s => s.held) || clickDown; }
 		}
 
-		public static bool anyKeyDown
-		{
-			get { return states.Values.Any(s => s.down) || clickDown; }
-		}
-
 		public static int touchCount { get { return click.HasValue ? 1 : 0; } }
 
 		public static Touch[] touches
 		{
-			get { return click.HasValue ? new[] { GetTouch(0) } : new Touch[0]; }
-		}
-
-		public static Touch GetTouch(int index)
-		{
-			if (!click.HasValue || index != 0) throw new ArgumentException("Index out of bounds.");
-			return new Touch { position = click.Value, phase = TouchPhase.Began };
+			get { return click.HasValue ? new[] { new Touch { position = click.Value, phase = TouchPhase.Began } } : new Touch[0]; }
 		}
 	}
 
@@ -261,29 +226,17 @@ namespace UnityEngine
 		ReachableViaLocalAreaNetwork = 2
 	}
 
-	public enum RuntimePlatform
-	{
-		OSXEditor = 0,
-		WindowsEditor = 7,
-		Android = 11,
-		LinuxPlayer = 13
-	}
-
 	public static class Application
 	{
 		public static int targetFrameRate { get; set; }
 		public static string loadedLevelName { get; set; } = string.Empty;
-		public static int loadedLevel { get; set; }
 		/// <summary>Set by the host; NotReachable unless it says otherwise.</summary>
 		public static NetworkReachability internetReachability { get; set; }
-		public static bool isEditor { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 
 		internal static void Reset()
 		{
 			targetFrameRate = 0;
 			loadedLevelName = string.Empty;
-			loadedLevel = 0;
 			internetReachability = NetworkReachability.NotReachable;
 		}
 
@@ -296,7 +249,6 @@ namespace UnityEngine
 		public static void LoadLevel(int index)
 		{
 			EngineHost.ScenesAsked.Add(index.ToString());
-			loadedLevel = index;
 		}
 
 		public static void Quit()
@@ -310,15 +262,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum LogType
-	{
-		Error = 0,
-		Assert = 1,
-		Warning = 2,
-		Log = 3,
-		Exception = 4
-	}
-
 	public static class Debug
 	{
 		private static void Write(string kind, object message)
@@ -329,23 +272,14 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { Write(string.Empty, message); }
-		public static void Log(object message, Object context) { Write(string.Empty, message); }
-		public static void LogWarning(object message) { Write("Warning: ", message); }
-		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
-		public static void LogError(object message, Object context) { Write("Error: ", message); }
 		public static void LogException(Exception exception) { Write("Exception: ", exception); }
-		public static void LogException(Exception exception, Object context) { Write("Exception: ", exception); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void Break() { }
 	}
 
 	public static class Screen
 	{
 		public static int width = 800;
 		public static int height = 480;
-		public static float dpi { get { return 160f; } }
 	}
 
 	public class TextAsset : Object
@@ -356,8 +290,6 @@ namespace UnityEngine
 		}
 
 		public string text { get; private set; }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
-		public override string ToString() { return text; }
 	}
 
 	public static class Resources
@@ -377,49 +309,28 @@ namespace UnityEngine
 			var dir = Path.GetDirectoryName(full);
 			if (!Directory.Exists(dir)) return null;
 			var file = Directory.GetFiles(dir, Path.GetFileName(full) + ".*").OrderBy(f => f).FirstOrDefault();
-			if (file == null && File.Exists(full)) file = full;
 			if (file == null) return null;
 			return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) };
-		}
-
-		public static T Load<T>(string path) where T : Object
-		{
-			return Load(path, typeof(T)) as T;
 		}
 	}
 
 	/// <summary>A web request: a real HTTP GET, started at once.</summary>
-	public class WWW : IDisposable
+	public class WWW
 	{
 		private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
-		private readonly Task<byte[]> task;
+		private readonly Task<string> task;
 
 		public WWW(string url)
 		{
-			this.url = url;
-			task = Task.Run(() => client.GetByteArrayAsync(url));
+			task = Task.Run(() => client.GetStringAsync(url));
 		}
 
-		public string url { get; private set; }
 		public bool isDone { get { return task.IsCompleted; } }
 
-		public string error
-		{
-			get { return task.IsFaulted ? task.Exception.GetBaseException().Message : null; }
-		}
-
-		public byte[] bytes
-		{
-			get { return task.Status == TaskStatus.RanToCompletion ? task.Result : new byte[0]; }
-		}
-
+		/// <summary>The body once the request has succeeded, else "".</summary>
 		public string text
 		{
-			get { return System.Text.Encoding.UTF8.GetString(bytes); }
-		}
-
-		public void Dispose()
-		{
+			get { return task.Status == TaskStatus.RanToCompletion ? task.Result : string.Empty; }
 		}
 	}
 }

@@ -21,30 +21,18 @@ namespace UnityEngine
 		}
 	}
 
-	public class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
-	public class WaitForFixedUpdate : YieldInstruction
-	{
-	}
-
 	public class Coroutine : YieldInstruction
 	{
 		internal readonly MonoBehaviour owner;
-		internal readonly IEnumerator routine;
-		internal readonly string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal double resumeAt;
 		internal Coroutine waitingFor;
 		internal bool done;
 		internal int frameStarted;
 
-		internal Coroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal Coroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			this.owner = owner;
-			this.routine = routine;
-			this.methodName = methodName;
 			stack.Push(routine);
 		}
 
@@ -111,7 +99,6 @@ namespace UnityEngine
 		{
 			public string method;
 			public double due;
-			public float repeat;
 			public long order;
 		}
 
@@ -139,8 +126,6 @@ namespace UnityEngine
 				{
 					if (mb.destroyed) break;
 					if (!mb.invokes.Remove(inv)) continue;
-					if (inv.repeat > 0)
-						mb.invokes.Add(new Invocation { method = inv.method, due = inv.due + inv.repeat, repeat = inv.repeat, order = NextOrder() });
 					EngineHost.Guard(() => mb.Call(inv.method));
 				}
 				foreach (var co in mb.coroutines.ToArray())
@@ -190,7 +175,6 @@ namespace UnityEngine
 
 		internal static void ScheduleDestroy(Object obj, float t)
 		{
-			obj.pendingDestroy = true;
 			doomed.Add((obj, Time.timeAsDouble + t));
 		}
 
@@ -259,14 +243,7 @@ namespace UnityEngine
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject source = original as GameObject ?? (original as Component)?.gameObject;
-			if (source == null)
-			{
-				var copy = (Object)Activator.CreateInstance(original.GetType(), true);
-				CopyFields(original, copy, new Dictionary<object, object>());
-				copy.name = original.name + "(Clone)";
-				return copy;
-			}
+			GameObject source = original as GameObject ?? ((Component)original).gameObject;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var made = new List<GameObject>();
 			var root = CopyTree(source, null, map, made);
@@ -333,13 +310,9 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly || f.IsLiteral) continue;
 					if (!engineType && !Serialized(f)) continue;
-					if (engineType && typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
-					f.SetValue(to, CopyValue(f.GetValue(from), map, engineType));
+					f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
 			}
-			if (from is Behaviour b && to is Behaviour c)
-				typeof(Behaviour).GetField("_enabled", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(c, b.enabled);
-			if (from is Object o && to is Object p && !(to is Component)) p.name = o.name;
 		}
 
 		private static bool Serialized(FieldInfo f)
@@ -358,7 +331,7 @@ namespace UnityEngine
 			return t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && !(t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>));
 		}
 
-		private static object CopyValue(object value, Dictionary<object, object> map, bool engineType)
+		private static object CopyValue(object value, Dictionary<object, object> map)
 		{
 			if (value == null) return null;
 			if (value is Object o)
@@ -367,23 +340,17 @@ namespace UnityEngine
 				return map.TryGetValue(o, out mapped) ? mapped : o;
 			}
 			var type = value.GetType();
-			if (type.IsPrimitive || type.IsEnum || value is string || value is Delegate) return value;
-			if (value is IDictionary dict)
-			{
-				var copy = (IDictionary)Activator.CreateInstance(type);
-				foreach (DictionaryEntry e in dict) copy[e.Key] = CopyValue(e.Value, map, engineType);
-				return copy;
-			}
+			if (type.IsPrimitive || type.IsEnum || value is string) return value;
 			if (value is Array arr)
 			{
 				var copy = Array.CreateInstance(type.GetElementType(), arr.Length);
-				for (int i = 0; i < arr.Length; i++) copy.SetValue(CopyValue(arr.GetValue(i), map, engineType), i);
+				for (int i = 0; i < arr.Length; i++) copy.SetValue(CopyValue(arr.GetValue(i), map), i);
 				return copy;
 			}
 			if (value is IList list && type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
 			{
 				var copy = (IList)Activator.CreateInstance(type);
-				foreach (var item in list) copy.Add(CopyValue(item, map, engineType));
+				foreach (var item in list) copy.Add(CopyValue(item, map));
 				return copy;
 			}
 			if (type.IsValueType) return value;

@@ -1,6 +1,7 @@
 // Stand-in for the game engine (Unity): the social API records the UIs it was asked to show.
 using System.Collections.Generic;
 
+// The game only names these two namespaces in its using lines.
 namespace UnityEngine.SocialPlatforms
 {
 	public interface ISocialPlatform
@@ -12,10 +13,6 @@ namespace UnityEngine.SceneManagement
 {
 	public static class SceneManager
 	{
-		public static void LoadScene(string sceneName)
-		{
-			Application.LoadLevel(sceneName);
-		}
 	}
 }
 

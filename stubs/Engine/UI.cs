@@ -14,8 +14,6 @@ namespace UnityEngine.Events
 		private readonly List<UnityAction> listeners = new List<UnityAction>();
 
 		public void AddListener(UnityAction call) { listeners.Add(call); }
-		public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-		public void RemoveAllListeners() { listeners.Clear(); }
 
 		public void Invoke()
 		{
@@ -71,19 +69,12 @@ namespace UnityEngine.EventSystems
 	{
 		public BaseEventData(EventSystem eventSystem)
 		{
-			this.eventSystem = eventSystem;
 		}
-
-		public EventSystem eventSystem { get; private set; }
-		public bool used { get; private set; }
-		public void Use() { used = true; }
 	}
 
 	public class PointerEventData : BaseEventData
 	{
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-
-		public Vector2 position { get; set; }
 	}
 
 	public interface IEventSystemHandler
@@ -142,37 +133,20 @@ namespace UnityEngine.UI
 		public Color color = Color.white;
 	}
 
-	public class MaskableGraphic : Graphic
-	{
-	}
-
-	public class Text : MaskableGraphic
+	public class Text : Graphic
 	{
 		public string text = string.Empty;
-		public int fontSize = 14;
 	}
 
-	public enum FillMethod
-	{
-		Horizontal = 0,
-		Vertical = 1,
-		Radial90 = 2,
-		Radial180 = 3,
-		Radial360 = 4
-	}
-
-	public class Image : MaskableGraphic
+	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public Sprite overrideSprite;
 		public float fillAmount = 1f;
 		public float eventAlphaThreshold;
-		public FillMethod fillMethod;
 	}
 
-	public class RawImage : MaskableGraphic
+	public class RawImage : Graphic
 	{
-		public Texture texture;
 		public Rect uvRect = new Rect(0, 0, 1, 1);
 	}
 
@@ -187,16 +161,15 @@ namespace UnityEngine.UI
 	public class Selectable : UIBehaviour, IPointerEnterHandler, IPointerExitHandler
 	{
 		public bool interactable = true;
-		public Graphic targetGraphic;
 		public SpriteState spriteState;
 
 		/// <summary>True between a pointer enter and a pointer exit.</summary>
 		public bool hovered { get; private set; }
 
+		/// <summary>The Image on the control's own object, the one its looks are set on.</summary>
 		public Image image
 		{
-			get { return targetGraphic as Image ?? GetComponent<Image>(); }
-			set { targetGraphic = value; }
+			get { return GetComponent<Image>(); }
 		}
 
 		public bool IsInteractable()
@@ -238,16 +211,8 @@ namespace UnityEngine.UI
 		}
 
 		private float _value;
-		private float _minValue;
 		private float _maxValue = 1f;
-		public bool wholeNumbers;
 		public SliderEvent onValueChanged = new SliderEvent();
-
-		public float minValue
-		{
-			get { return _minValue; }
-			set { _minValue = value; this.value = _value; }
-		}
 
 		public float maxValue
 		{
@@ -260,8 +225,7 @@ namespace UnityEngine.UI
 			get { return _value; }
 			set
 			{
-				var v = Mathf.Clamp(value, _minValue, _maxValue);
-				if (wholeNumbers) v = Mathf.Round(v);
+				var v = Mathf.Clamp(value, 0f, _maxValue);
 				if (v == _value) return;
 				_value = v;
 				onValueChanged.Invoke(v);
@@ -270,15 +234,13 @@ namespace UnityEngine.UI
 
 		public float normalizedValue
 		{
-			get { return _maxValue == _minValue ? 0f : (_value - _minValue) / (_maxValue - _minValue); }
-			set { this.value = _minValue + (_maxValue - _minValue) * value; }
+			get { return _maxValue == 0f ? 0f : _value / _maxValue; }
 		}
 	}
 
 	public class InputField : Selectable
 	{
 		public string text = string.Empty;
-		public Text textComponent;
 	}
 }
 
@@ -294,7 +256,5 @@ namespace UnityEngine
 			var p = new Vector2(click.Value.x, Screen.height - click.Value.y);
 			return position.Contains(p);
 		}
-
-		public static void Label(Rect position, string text) { }
 	}
 }

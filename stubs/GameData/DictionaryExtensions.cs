@@ -1,85 +1,43 @@
 // Stand-in for the Game Data Editor plug-in's typed reads of a data dictionary.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Reflection;
 
 namespace GameDataEditor
 {
 	public static class DictionaryExtensions
 	{
-		/// <summary>Numbers of any type, and numeric text, are converted; on failure value is 0.</summary>
 		public static bool TryGetInt(this Dictionary<string, object> dict, string key, out int value)
 		{
-			value = 0;
 			object raw;
-			if (!TryGetRaw(dict, key, out raw))
-				return false;
-			if (raw is int)
-			{
-				value = (int)raw;
-				return true;
-			}
-			double number;
-			if (raw is string)
-			{
-				if (!double.TryParse((string)raw, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
-					return false;
-			}
-			else if (IsNumber(raw))
-				number = Convert.ToDouble(raw, CultureInfo.InvariantCulture);
-			else
-				return false;
-			value = (int)Math.Round(number);
-			return true;
+			bool found = TryGetRaw(dict, key, out raw) && raw is int;
+			value = found ? (int)raw : 0;
+			return found;
 		}
 
+		/// <summary>A whole number in the file reads as a float too.</summary>
 		public static bool TryGetFloat(this Dictionary<string, object> dict, string key, out float value)
 		{
-			value = 0f;
 			object raw;
-			if (!TryGetRaw(dict, key, out raw))
-				return false;
-			if (raw is string)
-				return float.TryParse((string)raw, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
-			if (!IsNumber(raw))
-				return false;
-			value = Convert.ToSingle(raw, CultureInfo.InvariantCulture);
-			return true;
+			bool found = TryGetRaw(dict, key, out raw) && (raw is float || raw is int);
+			value = found ? Convert.ToSingle(raw) : 0f;
+			return found;
 		}
 
-		/// <summary>Text as it is; a number or bool as its invariant text. On failure value is null.</summary>
 		public static bool TryGetString(this Dictionary<string, object> dict, string key, out string value)
 		{
-			value = null;
 			object raw;
-			if (!TryGetRaw(dict, key, out raw))
-				return false;
-			if (raw == null || raw is string)
-				value = (string)raw;
-			else if (IsNumber(raw) || raw is bool)
-				value = Convert.ToString(raw, CultureInfo.InvariantCulture);
-			else
-				return false;
-			return true;
+			bool found = TryGetRaw(dict, key, out raw) && raw is string;
+			value = found ? (string)raw : null;
+			return found;
 		}
 
-		/// <summary>A bool, a number (non-zero is true) or the text "true"/"false".</summary>
 		public static bool TryGetBool(this Dictionary<string, object> dict, string key, out bool value)
 		{
-			value = false;
 			object raw;
-			if (!TryGetRaw(dict, key, out raw))
-				return false;
-			if (raw is bool)
-				value = (bool)raw;
-			else if (raw is string)
-				return bool.TryParse((string)raw, out value);
-			else if (IsNumber(raw))
-				value = Convert.ToDouble(raw, CultureInfo.InvariantCulture) != 0;
-			else
-				return false;
-			return true;
+			bool found = TryGetRaw(dict, key, out raw) && raw is bool;
+			value = found && (bool)raw;
+			return found;
 		}
 
 		/// <summary>
@@ -112,11 +70,6 @@ namespace GameDataEditor
 		{
 			raw = null;
 			return dict != null && key != null && dict.TryGetValue(key, out raw);
-		}
-
-		private static bool IsNumber(object raw)
-		{
-			return raw is int || raw is long || raw is float || raw is double;
 		}
 	}
 }

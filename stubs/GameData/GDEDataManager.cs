@@ -9,7 +9,7 @@ namespace GameDataEditor
 	{
 		private const string SchemaKey = "_gdeSchema";
 
-		/// <summary>Item key -> the item's fields (field name -> int, float, string, bool, list or dictionary).</summary>
+		/// <summary>Item key -> the item's fields (field name -> int, float, string or bool).</summary>
 		public static Dictionary<string, object> DataDictionary { get; private set; } = new Dictionary<string, object>();
 
 		/// <summary>
@@ -59,11 +59,6 @@ namespace GameDataEditor
 					foreach (JsonProperty p in element.EnumerateObject())
 						dict[p.Name] = ToValue(p.Value);
 					return dict;
-				case JsonValueKind.Array:
-					var list = new List<object>();
-					foreach (JsonElement e in element.EnumerateArray())
-						list.Add(ToValue(e));
-					return list;
 				case JsonValueKind.String:
 					return element.GetString();
 				case JsonValueKind.Number:

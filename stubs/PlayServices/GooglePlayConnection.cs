@@ -28,8 +28,6 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 {
 	public static event Action<GooglePlayConnectionResult> ActionConnectionResultReceived;
 
-	/// <summary>How many times Connect was called.</summary>
-	public static int ConnectsAsked { get; private set; }
 	/// <summary>True once a Connect was answered with success, false again after a failed answer.</summary>
 	public static bool IsConnected { get; private set; }
 
@@ -37,7 +35,6 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 
 	public void Connect()
 	{
-		ConnectsAsked++;
 		pending.Add(Time.frameCount);
 	}
 
@@ -59,7 +56,6 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 	{
 		Forget();
 		ActionConnectionResultReceived = null;
-		ConnectsAsked = 0;
 		IsConnected = false;
 	}
 }

@@ -62,14 +62,10 @@ public enum GPCollectionType
 
 public class GPScore
 {
-	public readonly GPBoardTimeSpan timeSpan;
-	public readonly GPCollectionType collection;
 	public readonly long LongScore;
 
-	public GPScore(GPBoardTimeSpan timeSpan, GPCollectionType collection, long score)
+	public GPScore(long score)
 	{
-		this.timeSpan = timeSpan;
-		this.collection = collection;
 		LongScore = score;
 	}
 }
@@ -88,7 +84,7 @@ public class GPLeaderBoard
 
 	public void SetCurrentPlayerScore(GPBoardTimeSpan timeSpan, GPCollectionType collection, long score)
 	{
-		playerScores[(timeSpan, collection)] = new GPScore(timeSpan, collection, score);
+		playerScores[(timeSpan, collection)] = new GPScore(score);
 	}
 
 	/// <summary>The score given for that span and collection, or null when none was given.</summary>
@@ -121,13 +117,6 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 	private readonly List<int> pendingLoads = new List<int>();
 
 	public Dictionary<string, GPAchievement> achievements { get { return _achievements; } }
-	public Dictionary<string, GPLeaderBoard> LeaderBoards { get { return leaderBoards; } }
-
-	public void AddAchievement(GPAchievement achievement)
-	{
-		_achievements[achievement.id] = achievement;
-	}
-
 	public void AddLeaderBoard(GPLeaderBoard leaderBoard)
 	{
 		leaderBoards[leaderBoard.id] = leaderBoard;

@@ -37,18 +37,14 @@ public static class OneSignal
 
 	/// <summary>(appId, senderId) given to Init, in order.</summary>
 	public static readonly List<(string appId, string senderId)> Inits = new List<(string appId, string senderId)>();
-	/// <summary>The handler given to the last Init.</summary>
-	public static NotificationReceived Handler { get; private set; }
 
 	public static void Init(string appId, string googleProjectNumber, NotificationReceived inNotificationDelegate)
 	{
 		Inits.Add((appId, googleProjectNumber));
-		Handler = inNotificationDelegate;
 	}
 
 	internal static void Reset()
 	{
 		Inits.Clear();
-		Handler = null;
 	}
 }

@@ -21,7 +21,6 @@ namespace ProBuilder2.Common
 		public static pb_Object CubeGenerator(Vector3 size)
 		{
 			var vertices = new Vector3[24];
-			var triangles = new int[36];
 			var corners = new List<int>[8];
 			for (int c = 0; c < 8; c++) corners[c] = new List<int>();
 			for (int f = 0; f < Faces.Length; f++)
@@ -32,14 +31,12 @@ namespace ProBuilder2.Common
 					vertices[f * 4 + k] = new Vector3(((c & 1) - 0.5f) * size.x, (((c >> 1) & 1) - 0.5f) * size.y, (((c >> 2) & 1) - 0.5f) * size.z);
 					corners[c].Add(f * 4 + k);
 				}
-				int[] quad = { 0, 1, 2, 0, 2, 3 };
-				for (int t = 0; t < 6; t++) triangles[f * 6 + t] = f * 4 + quad[t];
 			}
 			var shared = new pb_IndexGroup[8];
 			for (int c = 0; c < 8; c++) shared[c] = new pb_IndexGroup(corners[c].ToArray());
 
 			var pb = new GameObject("Cube").AddComponent<pb_Object>();
-			pb.Build(vertices, triangles, shared);
+			pb.Build(vertices, shared);
 			return pb;
 		}
 	}
