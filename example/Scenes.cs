@@ -152,7 +152,7 @@ public static class Scenes
 		menu.moreOptionsButtons = new[]
 		{
 			MakeButton("Credits", menu.MoreOptions, menu.LoadCredits, "MENU_CREDITS"),
-			MakeButton("Back", menu.MoreOptions, menu.ToMenu, "MENU_BACK"),
+			MakeButton("Back", menu.MoreOptions, menu.ToOptionsMenu, "MENU_BACK"),
 		};
 
 		var stages = new Button[StageKeys.Length];

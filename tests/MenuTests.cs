@@ -274,6 +274,22 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
+	public void BackFromMoreOptionsShowsTheOptionsThenBackShowsTheMainMenuAlone()
+	{
+		var m = Scenes.BuildMainMenu().menu;
+		EngineHost.Step(2);
+		m.MainMenuButtons[2].onClick.Invoke();
+		m.OptionsMenuButtons[2].onClick.Invoke();
+		m.moreOptionsButtons[1].onClick.Invoke();
+		Assert.True(m.OptionsChilds.activeSelf);
+		Assert.False(m.MoreOptions.activeSelf || m.MainMenu.activeSelf);
+		Assert.Same(m.OptionsMenuButtons, m.botones);
+		m.OptionsMenuButtons[3].onClick.Invoke();
+		Assert.True(m.MainMenu.activeSelf);
+		Assert.False(m.MoreOptions.activeSelf || m.OptionsChilds.activeSelf);
+	}
+
+	[Fact]
 	public void CreditsAndCloseButtons()
 	{
 		var m = Menu();

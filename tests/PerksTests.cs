@@ -176,6 +176,11 @@ public class PerksTests : EngineTest
 		Assert.Equal(Color.black, sprite.color);
 		Assert.Equal("SuperBot", PlayerPrefs.GetString("PlayerEquiped"));
 		Assert.Equal(12, PlayerPrefs.GetInt("HeroSelected"));
+
+		menu.SelectCharacter();
+		Assert.Equal("SuperBot", menu.NameLabel.text);
+		menu.TouchForward();
+		Assert.Equal("The Hero", menu.NameLabel.text);
 	}
 
 	[Fact]

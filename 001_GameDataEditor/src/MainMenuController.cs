@@ -724,6 +724,7 @@ public class MainMenuController : MonoBehaviour {
         if(PlayerPrefs.GetInt("ArcadeTooltipHidden") == 1) { 
             botones = PerksAndSkills;
             heroSelected = PlayerPrefs.GetInt("HeroSelected");
+            characterSelected = heroSelected;
             heroNameEquiped = PlayerPrefs.GetString("PlayerEquiped");
 
             // With no skill equipped, the four skill buttons start disabled. SetUpStats re-enables
