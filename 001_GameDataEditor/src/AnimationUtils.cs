@@ -5,6 +5,7 @@ public class AnimationUtils : MonoBehaviour {
 
     public Shader SpriteShader;
     public Shader FlashShader;
+    Coroutine flash;
 	
 	void Start ()
     {
@@ -14,11 +15,9 @@ public class AnimationUtils : MonoBehaviour {
 
     public void CallFlashSprite(float time, bool repeatFlash)
     {
-        // StopCoroutine by name only stops coroutines started by name; FlashSprite is started with
-        // an IEnumerator, so an earlier flash keeps running and the two can interleave shader
-        // swaps.
-        StopCoroutine("FlashSprite");
-        StartCoroutine(FlashSprite(time,repeatFlash));
+        // An earlier flash is stopped through its handle, so the two never interleave shader swaps.
+        if (flash != null) StopCoroutine(flash);
+        flash = StartCoroutine(FlashSprite(time,repeatFlash));
     }
 
     private IEnumerator FlashSprite(float time, bool repeatFlash)

@@ -45,25 +45,25 @@ public class DestructorDeMundos : MonoBehaviour {
     }
 
     /// <summary>
-    /// Pickups tagged EnergyDrink, 1UP, SirArthurHelm or HappyLandShroom are destroyed when they
-    /// overlap an obstacle.
+    /// Pickups tagged EnergyDrink, 1UP, SirArthurHelm or HappyLandShroom are destroyed, and taken out
+    /// of the list, when they overlap an obstacle.
     /// </summary>
     public void OnTriggerEnter2D(Collider2D col)
     {
         if (col.CompareTag ("Obstacle") && this.CompareTag("EnergyDrink")) {
-            Destroy (this.gameObject);
+            CallDestroyNow();
         }
 
         if (col.CompareTag ("Obstacle") && this.CompareTag("1UP")) {
-            Destroy (this.gameObject);
+            CallDestroyNow();
         }
 
         if (col.CompareTag ("Obstacle") && this.CompareTag("SirArthurHelm")) {
-            Destroy (this.gameObject);
+            CallDestroyNow();
         }
 
         if (col.CompareTag ("Obstacle") && this.CompareTag("HappyLandShroom")) {
-            Destroy (this.gameObject);
+            CallDestroyNow();
         }
 
     }

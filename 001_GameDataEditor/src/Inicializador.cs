@@ -32,6 +32,11 @@ public class Inicializador : MonoBehaviour {
 
     }
 
+    void OnDestroy()
+    {
+        GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
+    }
+
     void ActionConnectionResultReceived(GooglePlayConnectionResult result)
     {
         if (result.IsSuccess)

@@ -65,7 +65,7 @@ public class TypewritterNewUI : MonoBehaviour {
 			if (finished) {
 				Debug.Log ("OK TODO DONE");
 				receptorDialogo.WaitingForPress ();
-				StopCoroutine ("TypeText");
+				yield break;
 			}
 
 		}

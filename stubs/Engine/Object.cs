@@ -401,6 +401,11 @@ namespace UnityEngine
 		{
 		}
 
+		public void StopCoroutine(Coroutine routine)
+		{
+			routine.Stop();
+		}
+
 		public void StopAllCoroutines()
 		{
 			foreach (var co in coroutines.ToArray()) co.Stop();
