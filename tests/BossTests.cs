@@ -424,6 +424,11 @@ public class BossTests : EngineTest
 		Assert.InRange(l.runner.transform.position.x, 4f, 4.2f);
 		Assert.InRange(l.camera.transform.position.x, 4f, 4.2f);
 		Assert.Contains("fadeInOut", l.camera.GetComponent<Animator>().history);
+		Touch(l, Hazard(l, 0));
+		Touch(l, Hazard(l, 0));
+		Assert.False(l.runner.AskIfIsAlive());
+		StepSeconds(1.6f);
+		Assert.Equal(2, l.runner.vidaPlayer);
 	}
 
 	[Fact]

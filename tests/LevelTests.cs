@@ -105,6 +105,17 @@ public class LevelTests : EngineTest
 		Assert.Equal(2, Clones("Crate").Length);
 	}
 
+	[Fact]
+	public void ABlockGenThatMayLeaveGapsGoesOnRollingAfterAGap()
+	{
+		Level();
+		var gen = new GameObject("BlockGen").AddComponent<BlockGen>();
+		gen.blockSlowSpeed = new[] { Prefab("Crate") };
+		gen.puedeSerVacio = true;
+		StepSeconds(40);
+		Assert.True(Clones("Crate").Length >= 4, Clones("Crate").Length + " crates");
+	}
+
 	private static int EnergiesFrom600Spots(int spawnLevel)
 	{
 		Reset();
@@ -331,6 +342,17 @@ public class LevelTests : EngineTest
 	}
 
 	[Fact]
+	public void HappyLandGroundIsAlsoPlacedWhereBossSegmentsWouldBe()
+	{
+		var l = Level();
+		l.generator.mundoFelizSuelo = new[] { Prefab("HappyGround") };
+		l.generator.forceBoss = true;
+		l.generator.SwapMundoFeliz();
+		Step(60);
+		Assert.Equal(new[] { 6f, 8f }, Clones("HappyGround").Take(2).Select(t => t.position.x));
+	}
+
+	[Fact]
 	public void BackToTheCityHidesTheMountainsAndReturnsToTheStageWorldAndItsBlocks()
 	{
 		var l = Level("VR");
@@ -374,6 +396,9 @@ public class LevelTests : EngineTest
 		StepSeconds(5);
 		Assert.False(s.rainGO.activeSelf);
 		Assert.Equal("20", s.cdText.text);
+		Press(KeyCode.X);
+		Step(2);
+		Assert.False(s.rainGO.activeSelf);
 		StepSeconds(10);
 		Assert.Equal("10", s.cdText.text);
 		StepSeconds(10);
@@ -408,7 +433,7 @@ public class LevelTests : EngineTest
 		Assert.Equal(livesAfter, l.runner.vidaPlayer);
 		Assert.Equal(energyAfter, l.runner.extraJumps);
 		Assert.Equal(cooldown, l.skills.cdText.text);
-		Assert.Equal(lives == 2, l.skills.skillbutton.interactable);
+		Assert.Equal(livesAfter == lives, l.skills.skillbutton.interactable);
 		Assert.Equal(lives == 2, l.audio.runnerSource.LastPlayed == l.audio.errorSFX);
 	}
 
@@ -504,18 +529,20 @@ public class LevelTests : EngineTest
 		Assert.DoesNotContain(b.rankNames, n => n.interactable);
 	}
 
-	[Fact]
-	public void SaveHiScoresStoresTheNamedTableAndResetHiScoresRestoresTheOriginal()
+	[Theory]
+	[InlineData("Arcade", 800, "CityEasy_Ranks", "700")]
+	[InlineData("Infinite", 3600, "InfiniteRetro_Ranks", "3500")]
+	public void SaveHiScoresStoresTheShownTableAndResetHiScoresRestoresTheOriginal(string mode, int points, string table, string fourth)
 	{
-		var b = GameOverBoard(800);
+		var b = GameOverBoard(points, mode);
 		b.rankNames[3].text = "Zoe";
 		b.SaveHiScores();
 		Assert.False(b.rankNames[3].interactable);
 		GDERankingData saved;
-		GDEDataManager.DataDictionary.TryGetCustom("CityEasy_Ranks", out saved);
-		Assert.Equal(new[] { "Zoe", "800", "Dario", "700" }, new[] { saved.rank4_name, saved.rank4_score, saved.rank5_name, saved.rank5_score });
+		GDEDataManager.DataDictionary.TryGetCustom(table, out saved);
+		Assert.Equal(new[] { "Zoe", points.ToString(), "Dario", fourth }, new[] { saved.rank4_name, saved.rank4_score, saved.rank5_name, saved.rank5_score });
 		b.ResetHiScores();
-		GDEDataManager.DataDictionary.TryGetCustom("CityEasy_Ranks", out saved);
-		Assert.Equal(new[] { "Dario", "700" }, new[] { saved.rank4_name, saved.rank4_score });
+		GDEDataManager.DataDictionary.TryGetCustom(table, out saved);
+		Assert.Equal(new[] { "Dario", fourth }, new[] { saved.rank4_name, saved.rank4_score });
 	}
 }

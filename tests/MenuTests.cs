@@ -274,6 +274,16 @@ public class MenuTests : EngineTest
 	}
 
 	[Fact]
+	public void ZOnTheMenuKeepsTheSavedProgress()
+	{
+		PlayerPrefs.SetInt("Saved", 50);
+		Menu();
+		EngineHost.Press(KeyCode.Z);
+		EngineHost.Step(2);
+		Assert.Equal(50, PlayerPrefs.GetInt("Saved"));
+	}
+
+	[Fact]
 	public void BackFromMoreOptionsShowsTheOptionsThenBackShowsTheMainMenuAlone()
 	{
 		var m = Scenes.BuildMainMenu().menu;
@@ -342,16 +352,19 @@ public class MenuTests : EngineTest
 		Assert.Equal(new[] { "SuperHelmetsLevel_Arcade" }, EngineHost.ScenesAsked);
 	}
 
-	[Fact]
-	public void StageScreenOpensWithTheSavedDifficultyHighlighted()
+	[Theory]
+	[InlineData("Normal", 15000)]
+	[InlineData(null, 2000)]
+	public void StageScreenOpensWithTheSavedDifficultyOrEasyHighlighted(string stored, int meters)
 	{
-		PlayerPrefs.SetString("Difficulty", "Normal");
+		if (stored != null) PlayerPrefs.SetString("Difficulty", stored);
 		var m = Menu();
 		m.SelectStageAndDifficulty();
 		Assert.True(m.SelectStageHolder.activeSelf);
 		Assert.False(m.MainMenuHolder.activeSelf);
-		Assert.Equal(Color.yellow, m.MediumButton.GetComponent<Text>().color);
-		Assert.Equal(15000, PlayerPrefs.GetInt("MetersToRun"));
+		Assert.Equal(Color.yellow, (stored == null ? m.EasyButton : m.MediumButton).GetComponent<Text>().color);
+		Assert.Equal(stored ?? "Easy", PlayerPrefs.GetString("Difficulty"));
+		Assert.Equal(meters, PlayerPrefs.GetInt("MetersToRun"));
 		Assert.Same(m.Stages, m.botones);
 	}
 

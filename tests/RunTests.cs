@@ -349,6 +349,17 @@ public class RunTests : EngineTest, System.IDisposable
 		Assert.Equal(before * (1 + rate * EngineHost.FrameTime), r.runningSpeed, 5);
 	}
 
+	[Fact]
+	public void SpeedPastTheHardLimitUnlocksLightning()
+	{
+		var l = Level("Hell");
+		l.manager.puntos = 2600;
+		l.runner.runningSpeed = l.runner.limiteHardMode - 0.001f;
+		EngineHost.Step(2);
+		Assert.True(l.runner.runningSpeed > l.runner.limiteHardMode);
+		Assert.Contains("YOUR_ACHIEVEMENT_ID_20", GooglePlayManager.Unlocked);
+	}
+
 	[Theory]
 	[InlineData("Arcade", false, 0.3f)]
 	[InlineData("Arcade", true, 0.18f)]
@@ -589,6 +600,7 @@ public class RunTests : EngineTest, System.IDisposable
 		m.obrerosSalvados = 3;
 		Touch(l, Thing("KillingBottom"));
 		EngineHost.Step(40);
+		Press(KeyCode.Escape);
 		Assert.True(m.finalScoreGO.activeSelf);
 		Assert.Equal(points.ToString(), m.finalScore.text);
 		Assert.Equal(best, m.newHiScore.activeSelf);

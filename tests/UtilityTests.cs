@@ -199,7 +199,7 @@ public class UtilityTests : EngineTest
 		runner.prefabHumo = EngineHost.MakePrefab(smoke);
 		runner.SpawnHumo();
 		runner.JumpSound();
-		Assert.Equal(new Vector3(2, 1, 0), GameObject.Find("Smoke(Clone)").transform.position);
+		Assert.Equal(new Vector3(2, -1, 0), GameObject.Find("Smoke(Clone)").transform.position);
 		Assert.Equal(new[] { "land", "jump" }, source.played.Select(p => p.clip.name));
 		Assert.All(source.played, p => Assert.Equal(0.4f, p.volume));
 	}

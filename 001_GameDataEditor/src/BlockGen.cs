@@ -51,8 +51,8 @@ public class BlockGen : MonoBehaviour {
             if (puedeSerVacio)
             {
                 int numero = Random.Range(0, 3);
-                // Only a roll of 0 (one in three) spawns and reschedules. Rolls 1 and 2 return
-                // without calling Invoke, so this spawner stops.
+                // Only a roll of 0 (one in three) spawns. Rolls 1 and 2 leave a gap and roll again
+                // later.
                 if (numero == 0)
                 {
                     float t = Random.Range(tiempoMin, tiempoMax);
@@ -65,6 +65,10 @@ public class BlockGen : MonoBehaviour {
 
                     }
                     Invoke("Generate", t);
+                }
+                else
+                {
+                    Invoke("Generate", Random.Range(tiempoMin, tiempoMax));
                 }
             }
             else

@@ -416,9 +416,8 @@ public class ControladorRunner : MonoBehaviour
                     Control();
                 }
 
-                // This is an exact float comparison. Compounding growth overshoots rather than
-                // lands on limiteHardMode, so only a speed set to that exact value passes.
-                if (runningSpeed == limiteHardMode)
+                // Compounding growth overshoots rather than lands on limiteHardMode.
+                if (runningSpeed >= limiteHardMode)
                 {
                     HoF_achievementManager.instance.UnlockAchievement("Lightning");
                 }
@@ -1060,8 +1059,7 @@ public class ControladorRunner : MonoBehaviour
 
 	/// <summary>
 	/// This is the tutorial respawn. It waits 0.5 s for the shake and then 1.05 s for the fade
-	/// before clearing spawned objects and moving the player to the checkpoint. GiveHealth can only
-	/// bring a player back from 1 life to 2.
+	/// before clearing spawned objects and moving the player to the checkpoint with both lives.
 	/// </summary>
 	IEnumerator MoveToHotSpot()
 	{
@@ -1075,6 +1073,7 @@ public class ControladorRunner : MonoBehaviour
 		anim.SetBool("dead", false);
 		anim.Play("SkinSelector");
 		isAlive = true;
+		vidaPlayer = 1;
 		GiveHealth();
 		slidingSet.SetActive(false);
 		runningSet.SetActive(true);

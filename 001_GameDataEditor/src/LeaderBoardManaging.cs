@@ -180,12 +180,13 @@ public class LeaderBoardManaging : MonoBehaviour
     }
 
     /// <summary>
-    /// Uses the world and difficulty even in Infinite mode, unlike Start.
+    /// Resets the table Start shows: in Infinite mode, "InfiniteRetro_Ranks".
     /// </summary>
     public void ResetHiScores()
     {
-        string theLevel = SuperHelmetsGameManager.instance.mundoActual;
-        string theDifficulty = SuperHelmetsGameManager.instance.dificultad;
+        bool infinite = SuperHelmetsGameManager.instance.GamePlayMode == "Infinite";
+        string theLevel = infinite ? "Infinite" : SuperHelmetsGameManager.instance.mundoActual;
+        string theDifficulty = infinite ? "Retro" : SuperHelmetsGameManager.instance.dificultad;
         string theID = theLevel + theDifficulty + "_Ranks";
         GDEDataManager.DataDictionary.TryGetCustom(theID, out rankingData);
         rankingData.ResetAll();

@@ -98,7 +98,7 @@ public class MainMenuController : MonoBehaviour {
 
         // Game Data Editor data must be loaded before any skill lookup in SetUpStats.
         GDEDataManager.Init("hofdt", false);
-        DifficultySelected = PlayerPrefs.GetString("Difficulty");
+        DifficultySelected = PlayerPrefs.GetString("Difficulty", DifficultySelected);
 
 
         continueStage = PlayerPrefs.GetString("SavedStage");
@@ -156,7 +156,7 @@ public class MainMenuController : MonoBehaviour {
         if(!pressedAction) {
             if(Input.GetKeyDown(KeyCode.R) && CharacterPerksHolder.activeInHierarchy)
                 PlayerPrefs.SetInt("Saved", 9999);
-            if(Input.GetKeyDown(KeyCode.Z))
+            if(Input.GetKeyDown(KeyCode.Z) && Application.isEditor)
                 PlayerPrefs.DeleteAll();
 
             // Keyboard and gamepad navigation only runs while one of these four screens is active.
@@ -657,6 +657,7 @@ public class MainMenuController : MonoBehaviour {
         StoryChilds.SetActive(false);
         OptionsChilds.SetActive(false);
         LanguageChilds.SetActive(false);
+        MoreOptions.SetActive(false);
         MainMenu.SetActive(true);
         botones = MainMenuButtons;
         posActualBoton = 0;
@@ -710,7 +711,7 @@ public class MainMenuController : MonoBehaviour {
     }
 
     /// <summary>
-    /// The default applies until Start replaces it with the stored "Difficulty" value.
+    /// The default applies while no "Difficulty" value is stored.
     /// </summary>
     public string DifficultySelected = "Easy";
     string heroNameEquiped;

@@ -26,8 +26,9 @@ public class SHOF_Skills : MonoBehaviour
     public void Update()
     {
     
-        // Human Resources cannot be fired with X; it stays off the key.
-        if(Input.GetKeyUp(KeyCode.X) && SkillEquipped != "Human Resources")
+        // Human Resources cannot be fired with X; it stays off the key. X waits for the button
+        // to come back after the skill and its cooldown.
+        if(Input.GetKeyUp(KeyCode.X) && SkillEquipped != "Human Resources" && skillbutton.interactable)
         {
             UseSkill();
             return;
@@ -160,18 +161,17 @@ public class SHOF_Skills : MonoBehaviour
         // Only usable at one health or less; otherwise the error sound plays.
         if(SuperHelmetsGameManager.instance.player.vidaPlayer <= 1)
         {
-            skillbutton.interactable = false;
-            isSkillActive = true;
             if(characterSetup.EnergyIsLifeLvl == 1)
             {
                 // Level 1 needs all 3 jumps and spends them all; level 2 spends 2 of at least 2;
-                // level 3 needs 3 and spends 1.
+                // level 3 needs 3 and spends 1. If the jump condition fails, the button stays
+                // usable.
                 if(SuperHelmetsGameManager.instance.player.extraJumps == 3)
                 {
+                    skillbutton.interactable = false;
+                    isSkillActive = true;
                     SuperHelmetsGameManager.instance.player.GiveHealth();
                     SuperHelmetsGameManager.instance.player.extraJumps = 0;
-                    // If the jump condition fails, the button stays locked with no cooldown
-                    // started.
                     CoolDownSkill(15);
                 }
                 
@@ -180,6 +180,8 @@ public class SHOF_Skills : MonoBehaviour
             {
                 if(SuperHelmetsGameManager.instance.player.extraJumps >= 2)
                 {
+                    skillbutton.interactable = false;
+                    isSkillActive = true;
                     SuperHelmetsGameManager.instance.player.GiveHealth();
                     SuperHelmetsGameManager.instance.player.extraJumps -= 2;
                     CoolDownSkill(20);
@@ -190,6 +192,8 @@ public class SHOF_Skills : MonoBehaviour
             {
                 if(SuperHelmetsGameManager.instance.player.extraJumps == 3)
                 {
+                    skillbutton.interactable = false;
+                    isSkillActive = true;
                     SuperHelmetsGameManager.instance.player.GiveHealth();
                     SuperHelmetsGameManager.instance.player.extraJumps -= 1;
                     CoolDownSkill(25);

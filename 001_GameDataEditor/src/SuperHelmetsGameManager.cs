@@ -481,7 +481,8 @@ public class SuperHelmetsGameManager : MonoBehaviour
 
 	/// <summary>
 	/// While the player is alive this toggles the pause menu. After death it is the game-over path,
-	/// which sends stats, shows the final score and plays game-over music.
+	/// which sends stats, shows the final score and plays game-over music, once: it leaves the
+	/// game paused.
 	/// </summary>
 	public void CallPause ()
 	{
@@ -493,7 +494,7 @@ public class SuperHelmetsGameManager : MonoBehaviour
 				pauseMenu.SetActive (true);
 				Pause ();
 			}
-		} else {
+		} else if (!pausado) {
 			if (GamePlayMode != "Tutorial") {
 				if (internet) {
 					SA_Singleton<AndroidGoogleAnalytics>.instance.SendEvent ("Datos curiosos", "Workers Saved", "Obreros salvados en total.", obrerosSalvados);

@@ -130,7 +130,8 @@ public class NewGenerator : MonoBehaviour {
 
                     puedeCrear = false;
                     // 999 is the constant-block marker. Generar checks the field
-                    // seleccionAleatoria for it, not the parameter.
+                    // seleccionAleatoria for it, not the parameter, and places the flat ground in
+                    // boss worlds too.
                     seleccionAleatoria = 999;
                     if (!forceBoss && worldSelected < 7)
                     {
@@ -138,7 +139,7 @@ public class NewGenerator : MonoBehaviour {
                     }
                     else if (worldSelected >= 7 || forceBoss)
                     {
-                        GenerarBoss(seleccionAleatoria);
+                        Generar(seleccionAleatoria);
                     }
                 }
             }

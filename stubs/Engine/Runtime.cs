@@ -232,6 +232,8 @@ namespace UnityEngine
 		public static string loadedLevelName { get; set; } = string.Empty;
 		/// <summary>Set by the host; NotReachable unless it says otherwise.</summary>
 		public static NetworkReachability internetReachability { get; set; }
+		/// <summary>The game runs as a player here, never inside the editor.</summary>
+		public static bool isEditor { get { return false; } }
 
 		internal static void Reset()
 		{
