@@ -131,16 +131,9 @@ public class NewGenerator : MonoBehaviour {
                     puedeCrear = false;
                     // 999 is the constant-block marker. Generar checks the field
                     // seleccionAleatoria for it, not the parameter, and places the flat ground in
-                    // boss worlds too.
+                    // every world, boss worlds too.
                     seleccionAleatoria = 999;
-                    if (!forceBoss && worldSelected < 7)
-                    {
-                        Generar(seleccionAleatoria);
-                    }
-                    else if (worldSelected >= 7 || forceBoss)
-                    {
-                        Generar(seleccionAleatoria);
-                    }
+                    Generar(seleccionAleatoria);
                 }
             }
         }

@@ -396,11 +396,6 @@ namespace UnityEngine
 			return co;
 		}
 
-		/// <summary>A name stops only coroutines started by that name, as in the engine; the game starts none that way.</summary>
-		public void StopCoroutine(string methodName)
-		{
-		}
-
 		public void StopCoroutine(Coroutine routine)
 		{
 			routine.Stop();
