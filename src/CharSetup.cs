@@ -49,13 +49,13 @@ public class CharSetup: MonoBehaviour
 	public float InfiniteEnergyLvl4 = 8;
 	public float InfiniteEnergyLvl5 = 10;
 	public int	EnergyIsLifeLvl;
-	public float EnergyIsLifeLvl1 = (float)3;
-	public float EnergyIsLifeLvl2 = (float)2; 
-	public float EnergyIsLifeLvl3 = (float)1;
+	public float EnergyIsLifeLvl1 = 3;
+	public float EnergyIsLifeLvl2 = 2; 
+	public float EnergyIsLifeLvl3 = 1;
 	public int	HumanResourcesLvl;
-	public float HumanResourcesLvl1 = (float)2;
-	public float HumanResourcesLvl2 = (float)3; 
-	public float HumanResourcesLvl3 = (float)4; 
+	public float HumanResourcesLvl1 = 2;
+	public float HumanResourcesLvl2 = 3; 
+	public float HumanResourcesLvl3 = 4; 
 
 	private void Awake()
 	{
@@ -86,18 +86,18 @@ public class CharSetup: MonoBehaviour
 		AccelValues [4] = ThisCharacter.Stats.Acceleration.ValueLvl5;
 
 		if (AccelLevel == 0)
-			return (float)0;
+			return 0;
 		else if (AccelLevel == 1)
-			return (float)AccelValues [0];
+			return AccelValues [0];
 		else if (AccelLevel == 2)
-			return (float)AccelValues [1];
+			return AccelValues [1];
 		else if (AccelLevel == 3)
-			return (float)AccelValues [2];
+			return AccelValues [2];
 		else if (AccelLevel == 4)
-			return (float)AccelValues [3];
+			return AccelValues [3];
 		else if (AccelLevel == 5)
-			return (float)AccelValues [4];
-		return (float)0;
+			return AccelValues [4];
+		return 0;
 	}
 
 
@@ -116,18 +116,18 @@ public class CharSetup: MonoBehaviour
 		RecoveryValues [4] = ThisCharacter.Stats.Recovery.ValueLvl5;
 
 		if (RecoveryLevel == 0)
-			return (float)0;
+			return 0;
 		else if (RecoveryLevel == 1)
-			return (float)RecoveryValues [0];
+			return RecoveryValues [0];
 		else if (RecoveryLevel == 2)
-			return (float)RecoveryValues [1];
+			return RecoveryValues [1];
 		else if (RecoveryLevel == 3)
-			return (float)RecoveryValues [2];
+			return RecoveryValues [2];
 		else if (RecoveryLevel == 4)
-			return (float)RecoveryValues [3];
+			return RecoveryValues [3];
 		else if (RecoveryLevel == 5)
-			return (float)RecoveryValues [4];
-		return (float)0;
+			return RecoveryValues [4];
+		return 0;
 	}
 		
 	public float JumpStrength()
@@ -142,18 +142,18 @@ public class CharSetup: MonoBehaviour
 		// Level 0 yields 4.5 here rather than 0, so an unupgraded character still gets a nonzero
 		// jump strength. A level outside 0 to 5 still yields 0.
 		if (JumpStrLvl == 0)
-			return (float)4.5f;
+			return 4.5f;
 		else if (JumpStrLvl == 1)
-			return (float)JumpStrValues [0];
+			return JumpStrValues [0];
 		else if (JumpStrLvl == 2)
-			return (float)JumpStrValues [1];
+			return JumpStrValues [1];
 		else if (JumpStrLvl == 3)
-			return (float)JumpStrValues [2];
+			return JumpStrValues [2];
 		else if (JumpStrLvl == 4)
-			return (float)JumpStrValues [3];
+			return JumpStrValues [3];
 		else if (JumpStrLvl == 5)
-			return (float)JumpStrValues [4];
-		return (float)0;
+			return JumpStrValues [4];
+		return 0;
 	}
 
 
@@ -169,18 +169,18 @@ public class CharSetup: MonoBehaviour
 		SlideRecoveryValues [3] = ThisCharacter.Stats.SlideRecovery.ValueLvl4;
 		SlideRecoveryValues [4] = ThisCharacter.Stats.SlideRecovery.ValueLvl5;
 		if (SlideRecoveryLvl == 0)
-			return (float)0;
+			return 0;
 		else if (SlideRecoveryLvl == 1)
-			return (float)SlideRecoveryValues [0];
+			return SlideRecoveryValues [0];
 		else if (SlideRecoveryLvl == 2)
-			return (float)SlideRecoveryValues [1];
+			return SlideRecoveryValues [1];
 		else if (SlideRecoveryLvl == 3)
-			return (float)SlideRecoveryValues [2];
+			return SlideRecoveryValues [2];
 		else if (SlideRecoveryLvl == 4)
-			return (float)SlideRecoveryValues [3];
+			return SlideRecoveryValues [3];
 		else if (SlideRecoveryLvl == 5)
-			return (float)SlideRecoveryValues [4];
-		return (float)0;
+			return SlideRecoveryValues [4];
+		return 0;
 	}
 
 
@@ -244,18 +244,18 @@ public class CharSetup: MonoBehaviour
 		ShroomSpawnValues [4] = ThisCharacter.Stats.ShroomSpawnRatio.ValueLvl5;
 
 		if (ShroomSpawnLvl == 0)
-			return (float)0;
+			return 0;
 		else if (ShroomSpawnLvl == 1)
-			return (float)ShroomSpawnValues [0];
+			return ShroomSpawnValues [0];
 		else if (ShroomSpawnLvl == 2)
-			return (float)ShroomSpawnValues [1];
+			return ShroomSpawnValues [1];
 		else if (ShroomSpawnLvl == 3)
-			return (float)ShroomSpawnValues [2];
+			return ShroomSpawnValues [2];
 		else if (ShroomSpawnLvl == 4)
-			return (float)ShroomSpawnValues [3];
+			return ShroomSpawnValues [3];
 		else if (ShroomSpawnLvl == 5)
-			return (float)ShroomSpawnValues [4];
-		return (float)0;
+			return ShroomSpawnValues [4];
+		return 0;
 	}
 
 	/// <summary>
@@ -270,18 +270,18 @@ public class CharSetup: MonoBehaviour
 		EnergySpawnValues [3] = ThisCharacter.Stats.EnergySpawnRatio.ValueLvl4;
 		EnergySpawnValues [4] = ThisCharacter.Stats.EnergySpawnRatio.ValueLvl5;
 		if (EnergySpawnLvl == 0)
-			return (float)0;
+			return 0;
 		else if (EnergySpawnLvl == 1)
-			return (float)EnergySpawnValues [0];
+			return EnergySpawnValues [0];
 		else if (EnergySpawnLvl == 2)
-			return (float)EnergySpawnValues [1];
+			return EnergySpawnValues [1];
 		else if (EnergySpawnLvl == 3)
-			return (float)EnergySpawnValues [2];
+			return EnergySpawnValues [2];
 		else if (EnergySpawnLvl == 4)
-			return (float)EnergySpawnValues [3];
+			return EnergySpawnValues [3];
 		else if (EnergySpawnLvl == 5)
-			return (float)EnergySpawnValues [4];
-		return (float)0;
+			return EnergySpawnValues [4];
+		return 0;
 	}
 
 
@@ -297,18 +297,18 @@ public class CharSetup: MonoBehaviour
 		HelmetSpawnValues [3] = ThisCharacter.Stats.HelmetSpawnRatio.ValueLvl4;
 		HelmetSpawnValues [4] = ThisCharacter.Stats.HelmetSpawnRatio.ValueLvl5;
 		if (HelmetSpawnLvl == 0)
-			return (float)0;
+			return 0;
 		else if (HelmetSpawnLvl == 1)
-			return (float)HelmetSpawnValues [0];
+			return HelmetSpawnValues [0];
 		else if (HelmetSpawnLvl == 2)
-			return (float)HelmetSpawnValues [1];
+			return HelmetSpawnValues [1];
 		else if (HelmetSpawnLvl == 3)
-			return (float)HelmetSpawnValues [2];
+			return HelmetSpawnValues [2];
 		else if (HelmetSpawnLvl == 4)
-			return (float)HelmetSpawnValues [3];
+			return HelmetSpawnValues [3];
 		else if (HelmetSpawnLvl == 5)
-			return (float)HelmetSpawnValues [4];
-		return (float)0;
+			return HelmetSpawnValues [4];
+		return 0;
 	}
 
 	/// <summary>
@@ -324,18 +324,18 @@ public class CharSetup: MonoBehaviour
 		HeavyArmorSpawnValues [4] = ThisCharacter.Stats.HeavyArmorSpawnRatio.ValueLvl5;
 
 		if (HeavyArmorSpawnLvl == 0)
-			return (float)0;
+			return 0;
 		else if (HeavyArmorSpawnLvl == 1)
-			return (float)HeavyArmorSpawnValues [0];
+			return HeavyArmorSpawnValues [0];
 		else if (HeavyArmorSpawnLvl == 2)
-			return (float)HeavyArmorSpawnValues [1];
+			return HeavyArmorSpawnValues [1];
 		else if (HeavyArmorSpawnLvl == 3)
-			return (float)HeavyArmorSpawnValues [2];
+			return HeavyArmorSpawnValues [2];
 		else if (HeavyArmorSpawnLvl == 4)
-			return (float)HeavyArmorSpawnValues [3];
+			return HeavyArmorSpawnValues [3];
 		else if (HeavyArmorSpawnLvl == 5)
-			return (float)HeavyArmorSpawnValues [4];
-		return (float)0;
+			return HeavyArmorSpawnValues [4];
+		return 0;
 	}
 
 	// Use this for initialization

@@ -103,7 +103,7 @@ public class otherRunners : MonoBehaviour {
 
 		play = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
 
-		estiloDeNPC = SuperHelmetsGameManager.instance.npcList [randomNPC].ToString();
+		estiloDeNPC = SuperHelmetsGameManager.instance.npcList [randomNPC];
 
 
 

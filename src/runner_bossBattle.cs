@@ -20,7 +20,7 @@ public class runner_bossBattle : MonoBehaviour {
         if (SuperHelmetsGameManager.instance.HammerCount >= 1)
         {
             
-            GameObject hammer = (GameObject)Instantiate(ThrowHammerPrefab, HammerSpawnPoint.position, ThrowHammerPrefab.transform.rotation);
+            GameObject hammer = Instantiate(ThrowHammerPrefab, HammerSpawnPoint.position, ThrowHammerPrefab.transform.rotation);
             audioFiles.instancia.runnerSource.PlayOneShot(audioFiles.instancia.throHammer, audioFiles.instancia.volumenSFX);
             hammer.GetComponent<Rigidbody2D>().AddForce(Vector2.up * 180 + Vector2.right * 350);
             hammer.GetComponent<Rigidbody2D>().AddTorque(25);

@@ -16,7 +16,7 @@ namespace ProBuilder2.Examples
 			int sc = pb.sharedIndices.Length;
 			Color[] hues = new Color[sc];
 			for(int i = 0; i < sc; i++)
-				hues[i] = HSVtoRGB((float)i / (float)sc * 360f, 1f, 1f);
+				hues[i] = HSVtoRGB((float)i / sc * 360f, 1f, 1f);
 
 			Color[] colors = pb.colors;
 
