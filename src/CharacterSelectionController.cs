@@ -58,8 +58,6 @@ public class CharacterSelectionController : MonoBehaviour
     /// </summary>
     void StartCharacterDetails()
     {
-        int tmp = 0;
-
         foreach(CharacterHolder c in characters)
         {
             foreach(string s in allKeys)
@@ -71,7 +69,6 @@ public class CharacterSelectionController : MonoBehaviour
                     SetDetails(c, characterDetail);
                 }
             }
-            tmp++;
         }
     }
 

@@ -110,15 +110,13 @@ public class LeaderBoardManaging : MonoBehaviour
     /// </summary>
     public void CheckRanks(int puntos)
     {
-        int indxOfScore = 0;
         for (int i =0; i < rankScores.Length; i++)
         {
             // Each score text must parse as an integer, or this throws.
             if(puntos > int.Parse(rankScores[i].text))
             {
                 //Repositioning here
-                indxOfScore = i;
-                RepositionLeaderBoard(indxOfScore,puntos);
+                RepositionLeaderBoard(i,puntos);
                 break;
             }
         }

@@ -544,8 +544,7 @@ public class SuperHelmetsGameManager : MonoBehaviour
 	/// </summary>
 	public void DestroyEverything ()
 	{
-		List<GameObject> lista = listaObjetosCreados;
-		foreach (GameObject item in lista)
+		foreach (GameObject item in listaObjetosCreados)
 		{
 			Destroy (item);
 		}
