@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using GameDataEditor;
 
 [System.Serializable]
 public class CharacterForCustomization : MonoBehaviour
@@ -37,7 +38,7 @@ public class CharacterForCustomization : MonoBehaviour
     public GameObject MakeItRainEquip, InfiniteEnergyEquip, EnergyIsLifeEquip, HumanResourcesEquip;
     public int MakeItRainLvl, InfiniteEnergyLvl, EnergyIsLifeLvl, HumanResourcesLvl;
 
-    public GameDataEditor.GDECharacterData ThisCharacter;
+    public GDECharacterData ThisCharacter;
 
     private Animator animator;
     public RuntimeAnimatorController obtainedRuntimeAnim;
@@ -45,7 +46,7 @@ public class CharacterForCustomization : MonoBehaviour
 
     void Awake()
     {
-        GameDataEditor.GDEDataManager.Init("hofdt",false);
+        GDEDataManager.Init("hofdt",false);
         animator = GetComponent<Animator>();
     }
 
@@ -162,11 +163,7 @@ public class CharacterForCustomization : MonoBehaviour
 
         // The lookup result is not checked, so a name missing from the data leaves ThisCharacter
         // unusable for every line below.
-        GameDataEditor.DictionaryExtensions.TryGetCustom(
-            GameDataEditor.GDEDataManager.DataDictionary,
-            name,
-            out ThisCharacter
-        );
+        GDEDataManager.DataDictionary.TryGetCustom(name, out ThisCharacter);
 
         Unlocked = ThisCharacter.Unlocked;
 
@@ -306,11 +303,7 @@ public class CharacterForCustomization : MonoBehaviour
     /// </summary>
     public void InitAllStuff(string name, int anim)
     {
-        GameDataEditor.DictionaryExtensions.TryGetCustom(
-            GameDataEditor.GDEDataManager.DataDictionary,
-            name,
-            out ThisCharacter
-            );
+        GDEDataManager.DataDictionary.TryGetCustom(name, out ThisCharacter);
 
         obtainedRuntimeAnim = (RuntimeAnimatorController)Resources.Load("RuntimeControllers/" + ThisCharacter.Name, typeof(RuntimeAnimatorController));
 
