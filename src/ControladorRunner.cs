@@ -544,7 +544,7 @@ public class ControladorRunner : MonoBehaviour
             if (pressingDash == false && jumped == false)
             {
                 contador = 0;
-                StartCoroutine(EsperarUnSegundo());
+                StartCoroutine(PauseGroundChecking());
                 _estado = Estados.Jumping;
                 grounded = false;
                 GetComponent<AudioSource>().PlayOneShot(audioFiles.sonidoSalto, audioFiles.volumenSFX);
@@ -1146,10 +1146,9 @@ public class ControladorRunner : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Despite the name, this waits 0.02 s, just enough for the jump to lift the floor checker
-	/// clear of the ground.
+	/// Waits 0.02 s, just enough for the jump to lift the floor checker clear of the ground.
 	/// </summary>
-	IEnumerator EsperarUnSegundo()
+	IEnumerator PauseGroundChecking()
 	{
 		enableGroundChecking = false;
 

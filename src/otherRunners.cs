@@ -221,7 +221,7 @@ public class otherRunners : MonoBehaviour {
 		if(isAlive && triggerRun && enableGroundChecking)
 		{
 			// Ground is sampled in FixedUpdate to match the physics step; it is skipped while
-			// EsperarUnSegundo suspends checking after a jump.
+			// PauseGroundChecking suspends checking after a jump.
 			grounded = Physics2D.OverlapCircle(floorChecker.position, groundCheckRadio, layerSuelo);
 			
 		}
@@ -241,7 +241,7 @@ public class otherRunners : MonoBehaviour {
 	void Salto(){
 		if (grounded == true) {
 						grounded = false;
-			StartCoroutine(EsperarUnSegundo());
+			StartCoroutine(PauseGroundChecking());
 						anim.SetBool ("jumping", true);
 						_estado = Estados.Jumping;
 						GetComponent<Rigidbody2D>().velocity = new Vector2 (0, jumpStr);
@@ -261,7 +261,7 @@ public class otherRunners : MonoBehaviour {
 		StartCoroutine(DestroyAfterAnim(0.2f));
 	}
 	
-	IEnumerator EsperarUnSegundo()
+	IEnumerator PauseGroundChecking()
 	{
 		enableGroundChecking = false;
 				yield return new WaitForSeconds (0.02f);

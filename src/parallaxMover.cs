@@ -6,7 +6,7 @@ public class parallaxMover : MonoBehaviour {
 	public parallaxingController parallaxing;
 	public Transform linkDelPlano;
 	public float movingSpeedPlus = 0.2f;
-    private bool insidideCamera = true;
+    private bool insideCamera = true;
 	// Use this for initialization
 	void Start () 
 	{
@@ -19,7 +19,7 @@ public class parallaxMover : MonoBehaviour {
 	void Update () 
 	{
 		float spd = runner.ReturnCurrentSpeed();
-		if (runner.AskIfIsAlive() && !runner.swappingWorld && insidideCamera)
+		if (runner.AskIfIsAlive() && !runner.swappingWorld && insideCamera)
         {
             // Once the layer passes local x 0, it snaps to linkDelPlano so the strip loops.
             if(transform.localPosition.x <= 0)
