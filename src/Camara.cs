@@ -39,12 +39,12 @@ public class Camara : MonoBehaviour {
 	}
 	public void SetYofCamera()
 	{
-		// y and z match zeroPosition, and only x is kept.
-		transform.position = new Vector3 (transform.position.x, -1.3f, -1.5f);
+		// Only x is kept.
+		transform.position = new Vector3 (transform.position.x, zeroPosition.y, zeroPosition.z);
 	}
 	public void CenterToPlayer()
 	{
-		transform.position = new Vector3 (SuperHelmetsGameManager.instance.player.transform.position.x, -1.3f, -1.5f);
+		transform.position = new Vector3 (SuperHelmetsGameManager.instance.player.transform.position.x, zeroPosition.y, zeroPosition.z);
 
 	}
 
