@@ -40,7 +40,7 @@ public class BossTests : EngineTest
 		return s.animatorEsfinge.states[0];
 	}
 
-	// Job 24: boss battle
+	// Boss battle
 
 	[Fact]
 	public void TheSphinxAttacksAfterItsEntranceAndLosesHealthOnlyWhileVulnerable()
@@ -282,7 +282,7 @@ public class BossTests : EngineTest
 		Assert.Equal("SuperHelmetsLevel_2", LastSceneAsked);
 	}
 
-	// Job 25: Story transitions
+	// Story transitions
 
 	[Fact]
 	public void ReachingTheStoryDistanceStartsTheBossTransitionAndTheBossLevelBanksTheSavedWorkers()
@@ -390,7 +390,7 @@ public class BossTests : EngineTest
 		Assert.False(l.runner.IgnoreEverything);
 	}
 
-	// Job 26: tutorial
+	// Tutorial
 
 	private static Scenes.ArcadeLevel Tutorial(out TutorialRunnerHelper helper)
 	{

@@ -51,7 +51,7 @@ public class LevelTests : EngineTest
 		Step(1);
 	}
 
-	// Job 20: level generation
+	// Level generation
 
 	[Fact]
 	public void BlocksOfTheStageWorldArePlacedAsTheCameraNearsTheNextSlot()
@@ -160,7 +160,7 @@ public class LevelTests : EngineTest
 		Assert.Null(GameObject.Find("Spawner"));
 	}
 
-	// Job 21: world and crowd
+	// World and crowd
 
 	[Fact]
 	public void AWorkerWaitsForTheRunnerThenRunsInTheWorldLookHopsObstaclesAndTeleportsWhenSaved()
@@ -309,7 +309,7 @@ public class LevelTests : EngineTest
 		Assert.Equal(0f, tornado.position.z, 2);
 	}
 
-	// Job 22: Happy Land
+	// Happy Land
 
 	[Fact]
 	public void AShroomSwapsToHappyLandWhereFlatGroundIsPlacedFromTheFirstSlotAndSpeedDecays()
@@ -374,7 +374,7 @@ public class LevelTests : EngineTest
 		Assert.Equal(6f, Clones("Block").First().position.x);
 	}
 
-	// Job 23: Arcade skills
+	// Arcade skills
 
 	private static Scenes.ArcadeLevel WithSkill(string skill, string levelField, int level)
 	{
@@ -489,7 +489,7 @@ public class LevelTests : EngineTest
 		Assert.Equal(strength, l.runner.GetComponent<Rigidbody2D>().velocity.y, 4);
 	}
 
-	// Job 27: local leaderboard
+	// Local leaderboard
 
 	private static LeaderBoardManaging GameOverBoard(int points, string mode = "Arcade")
 	{

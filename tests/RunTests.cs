@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The runner level (jobs 14 to 19): setup, scoring, controls, contacts, death and pause.</summary>
+/// <summary>The runner level: setup, scoring, controls, contacts, death and pause.</summary>
 public class RunTests : EngineTest, System.IDisposable
 {
 	/// <summary>The example's runner level on its start zone, stepped once. Outside Arcade the manager is made again
@@ -92,7 +92,7 @@ public class RunTests : EngineTest, System.IDisposable
 		return UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Count(s => s.name.StartsWith(clone));
 	}
 
-	// 14 Level setup
+	// Level setup
 
 	[Fact]
 	public void ArcadeLevelOpensOnTheChosenStageDifficultyAndHero()
@@ -173,7 +173,7 @@ public class RunTests : EngineTest, System.IDisposable
 		Assert.DoesNotContain(AndroidGoogleAnalytics.Events, e => e.action == "Home");
 	}
 
-	// 15 Scoring
+	// Scoring
 
 	[Fact]
 	public void RunningScoresAPointPerFifthOfAUnit()
@@ -243,7 +243,7 @@ public class RunTests : EngineTest, System.IDisposable
 		Assert.Equal(sprite, l.manager.currentSprite.sprite.name);
 	}
 
-	// 16 Runner controls
+	// Runner controls
 
 	[Theory]
 	[InlineData("Arcade", 4.5f)]
@@ -376,7 +376,7 @@ public class RunTests : EngineTest, System.IDisposable
 		Assert.Equal(-3f + speed * EngineHost.FrameTime, r.transform.position.x, 5);
 	}
 
-	// 17 Pickups and hazards
+	// Pickups and hazards
 
 	[Fact]
 	public void EnergyDrinkAddsAJumpUpToThree()
@@ -585,7 +585,7 @@ public class RunTests : EngineTest, System.IDisposable
 		Assert.True(rock);
 	}
 
-	// 18 Death and game over
+	// Death and game over
 
 	[Theory]
 	[InlineData(120, true)]
@@ -650,7 +650,7 @@ public class RunTests : EngineTest, System.IDisposable
 		Assert.Equal(0, PlayerPrefs.GetInt("Saved"));
 	}
 
-	// 19 Pause
+	// Pause
 
 	[Fact]
 	public void EscapePausesAndResumes()
