@@ -21,19 +21,6 @@ public class Contacts
 		return c != null && c.enabled && c.gameObject.activeInHierarchy;
 	}
 
-	private static Rect Bounds(BoxCollider2D c)
-	{
-		var s = c.transform.lossyScale;
-		var center = (Vector2)c.transform.position + new Vector2(c.offset.x * s.x, c.offset.y * s.y);
-		float w = Mathf.Abs(c.size.x * s.x), h = Mathf.Abs(c.size.y * s.y);
-		return new Rect(center.x - w / 2, center.y - h / 2, w, h);
-	}
-
-	private static bool Overlap(Rect a, Rect b)
-	{
-		return a.xMin < b.xMax && b.xMin < a.xMax && a.yMin < b.yMax && b.yMin < a.yMax;
-	}
-
 	/// <summary>Sends the messages for the contacts that began since the last call; returns the tags touched.</summary>
 	public List<string> Check()
 	{
@@ -42,7 +29,7 @@ public class Contacts
 		var others = Object.FindObjectsOfType<BoxCollider2D>().Where(c => Live(c) && c.isTrigger && c.transform.root.gameObject != runner).ToArray();
 		foreach (var other in others)
 		{
-			var mine = own.FirstOrDefault(c => Overlap(Bounds(c), Bounds(other)));
+			var mine = own.FirstOrDefault(c => c.IsTouching(other));
 			if (mine == null)
 			{
 				touching.Remove(other);

@@ -17,4 +17,18 @@ public abstract class EngineTest
 	{
 		return new GameObject(name ?? typeof(T).Name).AddComponent<T>();
 	}
+
+	protected static GameObject Obj(string name, bool active = false)
+	{
+		var go = new GameObject(name);
+		go.SetActive(active);
+		return go;
+	}
+
+	/// <summary>The runner meets the object's collider, as the physics engine would report it.</summary>
+	protected static GameObject Touch(Scenes.ArcadeLevel l, GameObject go)
+	{
+		l.runner.gameObject.SendMessage("OnTriggerEnter2D", go.GetComponent<Collider2D>());
+		return go;
+	}
 }

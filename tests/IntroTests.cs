@@ -5,13 +5,6 @@ using Xunit;
 
 public class IntroTests : EngineTest
 {
-	private static GameObject Obj(string name, bool active)
-	{
-		var go = new GameObject(name);
-		go.SetActive(active);
-		return go;
-	}
-
 	private static introController Intro()
 	{
 		var c = Make<AudioSource>("Intro").gameObject.AddComponent<introController>();

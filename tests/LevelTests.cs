@@ -25,7 +25,7 @@ public class LevelTests : EngineTest
 
 	internal static GameObject Spawn(string name, string tag)
 	{
-		return (GameObject)Object.Instantiate(Prefab(name, tag), Vector3.zero, Quaternion.identity);
+		return Object.Instantiate(Prefab(name, tag), Vector3.zero, Quaternion.identity);
 	}
 
 	internal static Transform[] Clones(string name)
@@ -37,12 +37,7 @@ public class LevelTests : EngineTest
 	internal static GameObject Hazard(Scenes.ArcadeLevel l, int i, float x = 30)
 	{
 		var prefab = l.generator.andamio10x8[0].GetComponentInChildren<PropGen>(true).blockList[i];
-		return (GameObject)Object.Instantiate(prefab, new Vector3(x, -2.2f, 0), Quaternion.identity);
-	}
-
-	internal static void Touch(Scenes.ArcadeLevel l, GameObject other)
-	{
-		l.runner.gameObject.SendMessage("OnTriggerEnter2D", other.GetComponent<Collider2D>());
+		return Object.Instantiate(prefab, new Vector3(x, -2.2f, 0), Quaternion.identity);
 	}
 
 	internal static void Kill(Scenes.ArcadeLevel l)

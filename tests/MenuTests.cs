@@ -10,13 +10,6 @@ using Xunit;
 
 public class MenuTests : EngineTest
 {
-	private static GameObject Obj(string name, bool active = false)
-	{
-		var go = new GameObject(name);
-		go.SetActive(active);
-		return go;
-	}
-
 	private static Button Btn(string name, string key = null)
 	{
 		var go = Obj(name, true);

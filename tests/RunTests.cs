@@ -81,12 +81,6 @@ public class RunTests : EngineTest, System.IDisposable
 		return go;
 	}
 
-	private static GameObject Touch(Scenes.ArcadeLevel l, GameObject go)
-	{
-		l.runner.gameObject.SendMessage("OnTriggerEnter2D", go.GetComponent<Collider2D>());
-		return go;
-	}
-
 	private static int Count(string clone)
 	{
 		return UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Count(s => s.name.StartsWith(clone));

@@ -79,7 +79,6 @@ namespace UnityEngine
 
 		private static void Frame()
 		{
-			Scheduler.frame++;
 			Time.Advance();
 			Input.BeginFrame();
 			foreach (var mb in Scene.Behaviours().ToArray())

@@ -36,6 +36,13 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>True while the two colliders' boxes overlap.</summary>
+		public bool IsTouching(Collider2D other)
+		{
+			Rect a = WorldRect, b = other.WorldRect;
+			return a.xMin < b.xMax && b.xMin < a.xMax && a.yMin < b.yMax && b.yMin < a.yMax;
+		}
+
 		internal bool Takes(int layerMask)
 		{
 			return !destroyed && enabled && gameObject.activeInHierarchy && (layerMask & (1 << gameObject.layer)) != 0;
@@ -65,7 +72,6 @@ namespace UnityEngine
 	{
 		public Collider2D collider { get; internal set; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
-		public Vector2 point { get; internal set; }
 
 		public static implicit operator bool(RaycastHit2D hit)
 		{
@@ -98,45 +104,15 @@ namespace UnityEngine
 		}
 
 		/// <summary>With a zero direction, the collider under the point.</summary>
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity, int layerMask = AllLayers)
+		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
 		{
-			Collider2D best = null;
-			float bestT = float.PositiveInfinity;
-			var dir = direction.normalized;
-			foreach (var c in Colliders(layerMask))
+			foreach (var c in Colliders(AllLayers))
 			{
 				var r = c.WorldRect;
-				if (direction == Vector2.zero)
-				{
-					if (origin.x >= r.xMin && origin.x <= r.xMax && origin.y >= r.yMin && origin.y <= r.yMax)
-						return new RaycastHit2D { collider = c, point = origin };
-					continue;
-				}
-				float t = RayBox(origin, dir, r);
-				if (t >= 0 && t <= distance && t < bestT) { bestT = t; best = c; }
+				if (origin.x >= r.xMin && origin.x <= r.xMax && origin.y >= r.yMin && origin.y <= r.yMax)
+					return new RaycastHit2D { collider = c };
 			}
-			return best == null ? new RaycastHit2D() : new RaycastHit2D { collider = best, point = origin + dir * bestT };
-		}
-
-		private static float RayBox(Vector2 o, Vector2 d, Rect r)
-		{
-			float tmin = 0, tmax = float.PositiveInfinity;
-			for (int axis = 0; axis < 2; axis++)
-			{
-				float oo = axis == 0 ? o.x : o.y, dd = axis == 0 ? d.x : d.y;
-				float lo = axis == 0 ? r.xMin : r.yMin, hi = axis == 0 ? r.xMax : r.yMax;
-				if (System.Math.Abs(dd) < 1e-9f)
-				{
-					if (oo < lo || oo > hi) return -1;
-					continue;
-				}
-				float t1 = (lo - oo) / dd, t2 = (hi - oo) / dd;
-				if (t1 > t2) { var tmp = t1; t1 = t2; t2 = tmp; }
-				tmin = System.Math.Max(tmin, t1);
-				tmax = System.Math.Min(tmax, t2);
-				if (tmin > tmax) return -1;
-			}
-			return tmin;
+			return new RaycastHit2D();
 		}
 	}
 }

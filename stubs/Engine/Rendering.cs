@@ -200,8 +200,6 @@ namespace UnityEngine
 
 	public class AudioClip : Object
 	{
-		public float length = 1f;
-
 		public AudioClip() { }
 
 		public AudioClip(string name)

@@ -48,7 +48,7 @@ namespace UnityEngine
 			{
 				if (done) return false;
 				if (waitingFor != null) return waitingFor.done;
-				if (frameStarted == Scheduler.frame) return false;
+				if (frameStarted == Time.frameCount) return false;
 				return Time.timeAsDouble + 1e-6 >= resumeAt;
 			}
 		}
@@ -56,7 +56,7 @@ namespace UnityEngine
 		/// <summary>Runs the routine up to its next yield and decides when it goes on.</summary>
 		internal void Advance()
 		{
-			frameStarted = Scheduler.frame;
+			frameStarted = Time.frameCount;
 			waitingFor = null;
 			while (!done)
 			{
@@ -102,7 +102,6 @@ namespace UnityEngine
 			public long order;
 		}
 
-		internal static int frame;
 		private static long order;
 
 		internal static long NextOrder()
@@ -112,7 +111,6 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			frame = 0;
 			order = 0;
 		}
 
@@ -240,7 +238,7 @@ namespace UnityEngine
 		private const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		private static readonly Assembly engine = typeof(Object).Assembly;
 
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject source = original as GameObject ?? ((Component)original).gameObject;
@@ -252,8 +250,8 @@ namespace UnityEngine
 			root.name = source.name + "(Clone)";
 			var t = root.transform;
 			t._parent = null;
-			t.localPosition = position ?? source.transform.position;
-			t.localRotation = rotation ?? source.transform.rotation;
+			t.localPosition = position;
+			t.localRotation = rotation;
 			t.localScale = source.transform.lossyScale;
 			foreach (var g in made) Scene.Register(g);
 			foreach (var g in made)
