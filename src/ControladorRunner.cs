@@ -416,7 +416,8 @@ public class ControladorRunner : MonoBehaviour
                     Control();
                 }
 
-                // Compounding growth overshoots rather than lands on limiteHardMode.
+                // Compounding growth overshoots limiteHardMode rather than landing on it, so any
+                // speed at or past it counts.
                 if (runningSpeed >= limiteHardMode)
                 {
                     HoF_achievementManager.instance.UnlockAchievement("Lightning");

@@ -82,7 +82,7 @@ namespace GameDataEditor
 		public bool Unlocked
 		{
 			get { 
-				return _Unlocked;  
+				return _Unlocked;
 			}	
 
 			set { 
